@@ -1,0 +1,39 @@
+using UnityEngine;
+using HedgehogTeam.EasyTouch;
+
+public class CubeSelect : MonoBehaviour {
+
+	private GameObject cube;
+	
+	void OnEnable(){
+		EasyTouch.On_SimpleTap +=new EasyTouch.SimpleTapHandler(On_SimpleTap);
+	}
+	
+	void OnDestroy(){
+		EasyTouch.On_SimpleTap -=new EasyTouch.SimpleTapHandler(On_SimpleTap);
+	}
+	
+	// Use this for initialization
+	void Start () {
+		cube=null;
+	}
+
+
+	/// <summary>
+	/// Only objects named exactly "Cube" are selected; the previous cube is restored first, so only
+	/// one stays red.
+	/// </summary>
+	void On_SimpleTap (Gesture gesture){
+		if (gesture.pickedObject!=null && gesture.pickedObject.name=="Cube"){
+			ResteColor();
+			cube=gesture.pickedObject;
+			cube.GetComponent<Renderer>().material.color=Color.red;
+		}
+	}
+
+	void ResteColor(){
+		if (cube!=null){
+			cube.GetComponent<Renderer>().material.color=new Color(0.23529412f,0.56078434f,0.7882353f);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Things : MonoBehaviour {
+
+	GamePlayController uiManager;
+	CollectionsDropOuts CollectManager;
+	LevelProperties LevelManager;
+	public enum DropOuts{None,Cash,Key,Code,Laptop,File};
+	public DropOuts DropThing;
+	public int SpecificCarCash;
+	string gname=string.Empty;
+
+	// Use this for initialization
+	void Start () {
+		uiManager=	FindObjectOfType<GamePlayController> ();
+		CollectManager = FindObjectOfType<CollectionsDropOuts> ();
+		LevelManager= FindObjectOfType<LevelProperties> ();
+	}
+	
+/// <summary>
+/// Either the vehicle ("Player") or the fighter ("FighterPlayer") can collect.
+/// </summary>
+void OnTriggerEnter(Collider coll){
+	if (coll.gameObject.tag.Equals ("Player")||coll.gameObject.tag.Equals("FighterPlayer")) {
+			if (DropThing == DropOuts.Cash) {
+				// Cash is a random 50 to 100, since the upper bound of Random.Range for ints is
+				// exclusive.
+				SpecificCarCash=Random.Range (50, 101);
+				uiManager.addCash (SpecificCarCash);
+			} else if (DropThing == DropOuts.Key) {
+				// The enum name, such as "Key", is the key passed to the drop toggler.
+				gname = DropThing.ToString ();
+				CollectManager.setTogglerForDrops (gname, true);
+			} else if (DropThing == DropOuts.Code) {
+				gname = DropThing.ToString ();
+				CollectManager.setTogglerForDrops (gname, true);
+			} else if (DropThing == DropOuts.Laptop) {
+				gname = DropThing.ToString ();
+				CollectManager.setTogglerForDrops (gname, true);
+			} else if (DropThing == DropOuts.File) {
+				gname = DropThing.ToString ();
+				CollectManager.setTogglerForDrops (gname, true);
+			}
+			
+			// Destroys the whole root after half a second, so a second trigger in that window can
+			// award again.
+			Destroy (transform.root.gameObject, 0.5f);
+		}
+	}
+}
