@@ -1,0 +1,69 @@
+// Stand-in for the mobile plug-in's billing: no store; it answers unpaid unless a test says otherwise.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UM_InAppProduct {
+	public string id;
+}
+
+public class UM_PurchaseResult {
+	public bool isSuccess;
+	public UM_InAppProduct product;
+}
+
+public class UM_BillingConnectionResult {
+	public bool isSuccess;
+}
+
+public class UM_InAppPurchaseManager {
+	public static UM_InAppPurchaseManager Client { get; } = new UM_InAppPurchaseManager ();
+
+	public event Action<UM_PurchaseResult> OnPurchaseFinished;
+
+	bool paid;
+	readonly HashSet<string> purchased = new HashSet<string> ();
+
+	public bool IsConnected { get; private set; }
+
+	// Only tests call this: whether billing is connected and whether a purchase is paid.
+	public void SetTestAnswer (bool connected, bool paid) {
+		IsConnected = connected;
+		this.paid = paid;
+	}
+
+	public bool IsProductPurchased (string id) {
+		return purchased.Contains (id);
+	}
+
+	public void Purchase (string id) {
+		bool success = IsConnected && paid;
+		Debug.Log ("Billing: purchase " + id + (success ? ", paid" : ", not paid"));
+		if (success)
+			purchased.Add (id);
+		if (OnPurchaseFinished != null)
+			OnPurchaseFinished (new UM_PurchaseResult { isSuccess = success, product = new UM_InAppProduct { id = id } });
+	}
+}
+
+public class AndroidInAppPurchaseManager {
+	public static AndroidInAppPurchaseManager Client { get; } = new AndroidInAppPurchaseManager ();
+	public static AndroidInAppPurchaseManager Instance { get { return Client; } }
+
+	public AndroidInventory Inventory { get; } = new AndroidInventory ();
+
+	public void Purchase (string id) {
+		UM_InAppPurchaseManager.Client.Purchase (id);
+	}
+}
+
+public class AndroidInventory {
+	public AndroidProductDetails GetProductDetails (string id) {
+		return new AndroidProductDetails { SKU = id, LocalizedPrice = "" };
+	}
+}
+
+public class AndroidProductDetails {
+	public string SKU;
+	public string LocalizedPrice;
+}
