@@ -101,7 +101,7 @@ public class EndingAnimation : MonoBehaviour {
         load.name = "Loading...";
         // Seconds spent in this scene are added to the stored total; a missing key counts as 0.
         PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-        load.GetComponent<Loading>().levelName("MainMenuSady");
+        load.GetComponent<Loading>().levelName("MainMenuZalrotro");
         // Passing false keeps the loader's own layout values under the canvas.
         load.gameObject.transform.SetParent(CanvasObj.transform, false);
     }

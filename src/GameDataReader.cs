@@ -118,7 +118,7 @@ public class GameDataReader:MonoBehaviour{
 
 		 /// <summary>
 		 /// Fills only the fields whose tags appear. Missing tags keep default values such as 0 or
-		 /// null. Commandors, Soldiers, Rangers and GunType are never read. A badly formed number
+		 /// null. Commandors, Soldiers and Rangers are never read. A badly formed number
 		 /// makes Int32.Parse throw.
 		 /// </summary>
 		 public Levels(XmlNode levelDataNode){
@@ -164,6 +164,10 @@ public class GameDataReader:MonoBehaviour{
 				} else if (levelVar.Name.Equals ("target")) {
 					
 					MainTarget = levelVar.InnerText.ToString ();
+
+				} else if (levelVar.Name.Equals ("gun_type")) {
+
+					GunType = levelVar.InnerText.ToString ();
 
 				}
 			}
@@ -275,6 +279,12 @@ public class GameDataReader:MonoBehaviour{
 			ReadingSeason (GameData.text);
 		}
 
+		GunStoreData = Resources.Load ("CustomData/GunStoreData") as TextAsset;
+
+		if (GunStoreData != null) {
+			ReadingGunStore (GunStoreData.text);
+		}
+
 	}
 
 	void ReadingSeason (string file)
@@ -303,9 +313,6 @@ public class GameDataReader:MonoBehaviour{
 
 	}
 
-	/// <summary>
-	/// Not called from the shown code, so AllGuns is filled only if something else calls it.
-	/// </summary>
 	void ReadingGunStore (string file)
 	{
 		XmlDocument doc = new XmlDocument ();

@@ -153,7 +153,9 @@ public class GamePlayTutorial : MonoBehaviour {
 
 	public void gotIt(){
 		StopAllCoroutines ();
-		gpc.setPauseStatus (false);
+		if ((bool) gpc) {
+			gpc.setPauseStatus (false);
+		}
 		
 		canSlowerDown = false;
 		TutorialSteps[CurrentStepIndex].TutorialRefs.SetActive(false);
@@ -209,7 +211,9 @@ public class GamePlayTutorial : MonoBehaviour {
 				if(i == CurrentStepIndex){
 					TitleOfStep.text = TutorialSteps[i].NameOfStep;
 
-					gpc.setPauseStatus (true);
+					if ((bool) gpc) {
+						gpc.setPauseStatus (true);
+					}
 					
 					if(TutorialSteps[i].ActiveObj.Length>0){
 						for(int j = 0; j <TutorialSteps[i].ActiveObj.Length;j++){
