@@ -23,6 +23,7 @@ public static partial class Scenes
 	static GameObject PopupPrefab ()
 	{
 		GameObject go = Obj ("PopUp");
+		go.AddComponent<RectTransform> ();
 		Wire (go.AddComponent<PopUp> ());
 		return EngineHost.Prefab (go);
 	}
@@ -30,6 +31,7 @@ public static partial class Scenes
 	static GameObject LoadingPrefab ()
 	{
 		GameObject go = Obj ("Loading");
+		go.AddComponent<RectTransform> ();
 		Wire (go.AddComponent<Loading> ());
 		return EngineHost.Prefab (go);
 	}
@@ -259,6 +261,7 @@ public static partial class Scenes
 	static GameObject FreeCashPrefab ()
 	{
 		GameObject go = Obj ("FreeCash");
+		go.AddComponent<RectTransform> ();
 		PopUp panel = Wire (go.AddComponent<PopUp> ());
 		panel.Title.text = "Free Cash";
 		panel.Message.text = "Watch a video to earn free cash";
@@ -268,6 +271,7 @@ public static partial class Scenes
 	static GameObject OfferPrefab ()
 	{
 		GameObject go = Obj ("SpecialOffer");
+		go.AddComponent<RectTransform> ();
 		Wire (go.AddComponent<ChristmasOffers> ());
 		return EngineHost.Prefab (go);
 	}
@@ -276,6 +280,7 @@ public static partial class Scenes
 	static GameObject ResultsPrefab (string name)
 	{
 		GameObject go = Obj (name);
+		go.AddComponent<RectTransform> ();
 		GameUp results = go.AddComponent<GameUp> ();
 		results.messageBox = Inactive (Obj ("MessageBox", go));
 		Wire (results.messageBox.AddComponent<MessageBoxZalrotro> ());

@@ -276,7 +276,7 @@ namespace UnityEngine
 			if (name.Contains ("/")) {
 				string[] parts = name.Trim ('/').Split ('/');
 				foreach (GameObject go in Engine.LiveObjects ()) {
-					if (go.transform.parent != null || go.name != parts [0])
+					if ((name.StartsWith ("/") && go.transform.parent != null) || go.name != parts [0])
 						continue;
 					Transform t = parts.Length == 1 ? go.transform : go.transform.Find (string.Join ("/", parts, 1, parts.Length - 1));
 					if (t != null && t.gameObject.activeInHierarchy)
