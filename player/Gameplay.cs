@@ -74,7 +74,8 @@ public static partial class Scenes
 		level.StartingControls = LevelProperties.MyTypeOfPlayer.Fighter;
 		level.spawnPointForPlayerFighter = Obj ("PlayerSpawn", go).transform;
 		level.Endpoint = Trigger (Obj ("EndPoint", go, "EndPoint"), new Vector3 (0, 0, 30));
-		level.DropUsePoint = Trigger (Obj ("DropPoint", go, "EndPoint"), new Vector3 (5, 0, 30));
+		string[] use = { "OpenDoor", "OpenCode", "OpenLaptop", "OpenFile" };
+		level.DropUsePoint = Trigger (Obj ("DropPoint", go, use [(n / 2) % 4]), new Vector3 (5, 0, 30));
 		Obj ("Spawner", go).AddComponent<NavMeshAgent> ().transform.position = new Vector3 (0, 0, 12);
 		var groups = new System.Collections.Generic.List<LevelProperties.EnemyFighters> ();
 		groups.Add (Group ("Thug", LevelProperties.EnemyFighters.EnemyType.Bat, "Cash", n == 1 ? 2 : 1 + n / 3, false));

@@ -146,6 +146,7 @@ public class GamePlayController: MonoBehaviour {
 			if((bool) ObjectivePanel) {
 				isPause = true;
 				titleObjective.text = "Objective";
+				messageObjetive.text = lp.getObjective();
 				ObjectivePanel.SetActive(true);
 			}
 		}

@@ -92,6 +92,13 @@ public class LevelProperties : MonoBehaviour
 	
 	public void AnimControl(string NameTrg)
 	{
+		LevelAnimationController anim = FindObjectOfType<LevelAnimationController> ();
+		if(anim)
+		{
+			anim.AnimSet.SetActive(true);
+			anim.TriggerAnim = NameTrg;
+			anim.setAnim(anim.PlayerAnim.transform, anim.PlayerAnimCamera, MyLevelNo);
+		}
 	}
 	
 	void startFighter()
