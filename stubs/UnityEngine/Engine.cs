@@ -609,6 +609,12 @@ namespace UnityEngine
 		public static GameObject Prefab (GameObject go)
 		{
 			go.isPrefab = true;
+			Engine.objects.Remove (go);
+			foreach (Component c in go.components) {
+				Engine.ticking.Remove (c);
+				if (c is MonoBehaviour mb)
+					Engine.behaviours.Remove (mb);
+			}
 			foreach (Transform child in go.transform.children)
 				Prefab (child.gameObject);
 			return go;
