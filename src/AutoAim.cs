@@ -19,10 +19,10 @@ public class AutoAim : MonoBehaviour {
 
     private void OnTriggerStay(Collider Coll) { }
 
-    private void OnTriggerexit(Collider Coll) {
+    private void OnTriggerExit(Collider Coll) {
         if (Coll.gameObject.tag == "Enemy")
             for (var i = 0; i < EnemiesInRange.Count; i++)
-                if (Coll.gameObject.name == EnemiesInRange[i].name) {
+                if (Coll.gameObject.transform.parent.name == EnemiesInRange[i].name) {
                     EnemiesInRange.Remove(Coll.gameObject.transform.parent.transform);
                 }
     }

@@ -196,6 +196,7 @@ public class GamePlayController: MonoBehaviour {
 				if(time < 1){
 					time = 0;
 					isGameStarted = false;
+					isTimeUp = true;
 					GameCompleted("GameOverTimer");
 				}
 				GameTimerTxt.text = string.Format ("{00:00}:{01:0}:{02:00}", h, m, s);

@@ -172,8 +172,8 @@ public class GamePlayTutorial : MonoBehaviour {
 			Invoke("OpenStep",1f);
 		}
 		
-		// Only the run that ends at index 4 marks the gameplay tutorial as done.
-		if(EndStepIndex == 4){
+		// Only level 2's run, the last one, marks the gameplay tutorial as done.
+		if(EndStepIndex == 5){
 			PlayerPrefs.SetString("Tutorial_Gameplay","Done");
 		}
 
