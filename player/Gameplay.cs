@@ -113,6 +113,7 @@ public static partial class Scenes
 	static GameObject EnemyPrefab ()
 	{
 		GameObject root = Obj ("Enemy");
+		root.AddComponent<AudioSource> ();
 		EnemyLocator bar = root.AddComponent<EnemyLocator> ();
 		bar.BarRoot = Obj ("HealthBar", root);
 		bar.Bar = Add<Image> ("Bar", bar.BarRoot);
@@ -136,6 +137,8 @@ public static partial class Scenes
 		sense.AddComponent<SphereCollider> ().isTrigger = true;
 		sense.AddComponent<EnemyDetections> ().controller = gangster;
 		Wire (gangster);
+		// the targets are found by tag at run time, not given children of their own
+		gangster.PlayerTarget = gangster.CurrTargetObj = gangster.PlayerTargetVehicle = null;
 		return EngineHost.Prefab (root);
 	}
 

@@ -457,9 +457,14 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		float fill = 1f;
 		public Sprite sprite;
 		public Sprite overrideSprite;
-		public float fillAmount = 1f;
+
+		public float fillAmount {
+			get { return fill; }
+			set { fill = Mathf.Clamp01 (value); }
+		}
 	}
 
 	public class Button : MonoBehaviour
