@@ -115,6 +115,8 @@ public class GameplayTests : GameTest
 		Do ("touch \"Fighter Player/RightFoot\" \"Thug2/Gangster\"");
 		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.55", Do ("show"));
 		Assert.Contains ("no contact", Do ("touch \"Fighter Player/RightFoot\" \"Thug2/Gangster\""));
+		Do ("leave \"Fighter Player/AutoAim\" \"Thug2/Gangster\"", "PlayerInput shooting true", "wait 1");
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.55", Do ("show"));
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
@@ -193,6 +195,10 @@ public class GameplayTests : GameTest
 		Do ("wait 180");
 		Assert.Equal ("Time's Up!", Text ("Canvas/Notify/Title"));
 		Assert.Equal ("GameOver", PlayerPrefs.GetString ("GameStatus"));
+		DrawBat ();
+		Hit ("Thug2");
+		Hit ("Thug1");
+		Assert.Contains ("not found: EndPoint", Do ("touch " + Fighter + " EndPoint"));
 		Do ("wait 6");
 		Assert.Equal ("MainMenuZalrotro", Application.loadedLevelName);
 		Play (1);
