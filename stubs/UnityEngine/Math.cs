@@ -84,7 +84,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3 (0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3 (1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3 (0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3 (0f, -1f, 0f); } }
 		public static Vector3 left { get { return new Vector3 (-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3 (1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3 (0f, 0f, 1f); } }
@@ -303,9 +302,7 @@ namespace UnityEngine
 		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
 
 		public static Color white { get { return new Color (1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color (0f, 0f, 0f, 1f); } }
 		public static Color red { get { return new Color (1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color (0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color (0f, 0f, 1f, 1f); } }
 		public static Color yellow { get { return new Color (1f, 0.92156863f, 0.015686275f, 1f); } }
 		public static Color cyan { get { return new Color (0f, 1f, 1f, 1f); } }
@@ -340,10 +337,6 @@ namespace UnityEngine
 
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
 	}
 
 	public struct LayerMask

@@ -147,11 +147,6 @@ namespace UnityEngine
 			Engine.HierarchyChanged (this, was);
 		}
 
-		public bool CompareTag (string t)
-		{
-			return tag == t;
-		}
-
 		internal void MakeRect ()
 		{
 			if (_transform is RectTransform)
@@ -188,14 +183,6 @@ namespace UnityEngine
 				if (!c.destroyed && c is T t)
 					return t;
 			return default(T);
-		}
-
-		public Component GetComponent (Type type)
-		{
-			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType (c))
-					return c;
-			return null;
 		}
 
 		public T[] GetComponents<T> ()
@@ -324,11 +311,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T> ();
 		}
 
-		public Component GetComponent (Type type)
-		{
-			return gameObject.GetComponent (type);
-		}
-
 		public T[] GetComponents<T> ()
 		{
 			return gameObject.GetComponents<T> ();
@@ -359,20 +341,6 @@ namespace UnityEngine
 			return gameObject.GetComponentInParent<T> ();
 		}
 
-		public void SendMessage (string methodName)
-		{
-			gameObject.SendMessage (methodName);
-		}
-
-		public void SendMessage (string methodName, object value)
-		{
-			gameObject.SendMessage (methodName, value);
-		}
-
-		public void BroadcastMessage (string methodName)
-		{
-			gameObject.BroadcastMessage (methodName);
-		}
 	}
 
 	public class Behaviour : Component
@@ -387,10 +355,6 @@ namespace UnityEngine
 				enabledFlag = value;
 				Engine.EnabledChanged (this);
 			}
-		}
-
-		public bool isActiveAndEnabled {
-			get { return enabledFlag && gameObject.activeInHierarchy; }
 		}
 	}
 
@@ -438,11 +402,6 @@ namespace UnityEngine
 		public void CancelInvoke (string methodName)
 		{
 			Engine.CancelInvoke (this, methodName);
-		}
-
-		public bool IsInvoking (string methodName)
-		{
-			return Engine.IsInvoking (this, methodName);
 		}
 	}
 

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return Engine.frameCount; } }
 
 		public static float timeScale {
 			get { return scale; }
@@ -61,11 +60,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey (KeyCode key)
-		{
-			return frameKeys.Contains (key);
-		}
-
-		public static bool GetKeyDown (KeyCode key)
 		{
 			return frameKeys.Contains (key);
 		}
@@ -290,13 +284,11 @@ namespace UnityEngine
 		internal int sceneIndex;
 
 		public float progress { get; private set; }
-		public bool isDone { get; private set; }
 
 		internal bool Advance ()
 		{
 			progress = Math.Min (1f, progress + 0.1f);
-			isDone = progress >= 1f;
-			return isDone;
+			return progress >= 1f;
 		}
 	}
 
@@ -325,7 +317,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
@@ -333,7 +324,7 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene ()
 		{
 			int index = Engine.activeScene;
-			return new Scene { name = index < 0 ? string.Empty : Engine.scenes [index].name, buildIndex = index };
+			return new Scene { name = index < 0 ? string.Empty : Engine.scenes [index].name };
 		}
 
 		public static AsyncOperation LoadSceneAsync (string sceneName)

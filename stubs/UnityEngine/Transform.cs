@@ -40,15 +40,6 @@ namespace UnityEngine
 			get { return parentT == null ? this : parentT.root; }
 		}
 
-		public int childCount {
-			get { return children.Count; }
-		}
-
-		public Transform GetChild (int index)
-		{
-			return children [index];
-		}
-
 		public Transform Find (string path)
 		{
 			Transform t = this;
@@ -93,11 +84,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler (value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler (value); }
 		}
 
 		public Vector3 forward {
