@@ -58,6 +58,8 @@ public static class Build
 			Type type = f.FieldType;
 			if ((type == typeof(AudioClip[]) || type == typeof(Material[])) && (value == null || ((Array)value).Length == 0))
 				f.SetValue (c, value = Assets (type.GetElementType (), f.Name));
+			else if (type == typeof(GameObject[]) && value == null)
+				f.SetValue (c, new GameObject[0]);
 			if (value != null && !(value is UnityEngine.Object o && !o))
 				continue;
 			if (type == typeof(GameObject))

@@ -55,7 +55,14 @@ public static partial class Scenes
 
 		foreach (string category in new string[] { "BaseBall Bat", "Handgun Pistol", "Assault Rifle" })
 			InventoryPanel (category, canvas, inventory);
-		GameplayTutorial (canvas, input);
+		Tutorial ("GameplayTutorial", canvas, input.FighterUI, new string[,] {
+			{ "Move", "Use the stick to move to the gang.", "Joystick" },
+			{ "Look", "Drag to look around.", "DragArea" },
+			{ "Weapons", "Change to combat mode to draw your weapon.", "ChangeMode" },
+			{ "Fight", "Hit the gangsters until they drop.", "Joystick" },
+			{ "Bomb", "After five hits the bomb is ready.", "BombButton" },
+			{ "Escape", "Reach the marked point to finish.", "DragArea" },
+		});
 		LevelIntro (canvas, input.FighterCamera);
 		EndCamera ();
 		Doors ();
@@ -186,33 +193,6 @@ public static partial class Scenes
 		entry.Icon.sprite = new Sprite (category);
 		grid.Prefab = EngineHost.Prefab (item);
 		Wire (grid);
-	}
-
-	/// <summary>The gameplay tutorial: levels 1 and 2 open their steps over the fighter's controls.</summary>
-	static void GameplayTutorial (GameObject canvas, PlayerInputCtrl input)
-	{
-		GamePlayTutorial tutorial = Obj ("GameplayTutorial", canvas).AddComponent<GamePlayTutorial> ();
-		tutorial.speedOfTime = 0.1f;
-		tutorial.UI = Inactive (Obj ("TutorialUI", tutorial.gameObject));
-		tutorial.TitleOfStep = Label ("Title", tutorial.UI);
-		tutorial.DescriptionOfStep = Label ("Description", tutorial.UI);
-		tutorial.rewardPanel = Inactive (Obj ("TutorialReward", tutorial.gameObject));
-		tutorial.ActionButtons = new GameObject[0];
-		string[,] steps = {
-			{ "Move", "Use the stick to move to the gang.", "Joystick" },
-			{ "Look", "Drag to look around.", "DragArea" },
-			{ "Weapons", "Change to combat mode to draw your weapon.", "ChangeMode" },
-			{ "Fight", "Hit the gangsters until they drop.", "Joystick" },
-			{ "Bomb", "After five hits the bomb is ready.", "BombButton" },
-			{ "Escape", "Reach the marked point to finish.", "DragArea" },
-		};
-		tutorial.TutorialSteps = new UISteps[steps.GetLength (0)];
-		for (int i = 0; i < tutorial.TutorialSteps.Length; i++)
-			tutorial.TutorialSteps [i] = new UISteps {
-				NameOfStep = steps [i, 0], Description = steps [i, 1],
-				OrignalRefs = new UIobject { itsParent = input.FighterUI, itSelf = input.FighterUI.transform.Find (steps [i, 2]).gameObject },
-				TutorialRefs = Inactive (Obj ("Highlight" + i, tutorial.UI)), ActiveObj = new GameObject[0], DisableObj = new GameObject[0]
-			};
 	}
 
 	/// <summary>The level intro: a stand-in player and camera placed per level while the clip plays.</summary>

@@ -20,20 +20,22 @@ public static partial class Scenes
 
 	// ------------------------------------------------------------------ prefabs both scenes use
 
+	/// <summary>A UI panel kept as a prefab: its root holds the component.</summary>
+	static T UIPrefab<T> (string name) where T : Component
+	{
+		GameObject go = Obj (name);
+		go.AddComponent<RectTransform> ();
+		return go.AddComponent<T> ();
+	}
+
 	static GameObject PopupPrefab ()
 	{
-		GameObject go = Obj ("PopUp");
-		go.AddComponent<RectTransform> ();
-		Wire (go.AddComponent<PopUp> ());
-		return EngineHost.Prefab (go);
+		return EngineHost.Prefab (Wire (UIPrefab<PopUp> ("PopUp")).gameObject);
 	}
 
 	static GameObject LoadingPrefab ()
 	{
-		GameObject go = Obj ("Loading");
-		go.AddComponent<RectTransform> ();
-		Wire (go.AddComponent<Loading> ());
-		return EngineHost.Prefab (go);
+		return EngineHost.Prefab (Wire (UIPrefab<Loading> ("Loading")).gameObject);
 	}
 
 	static void Services (GameObject popup)
@@ -260,28 +262,22 @@ public static partial class Scenes
 
 	static GameObject FreeCashPrefab ()
 	{
-		GameObject go = Obj ("FreeCash");
-		go.AddComponent<RectTransform> ();
-		PopUp panel = Wire (go.AddComponent<PopUp> ());
+		PopUp panel = Wire (UIPrefab<PopUp> ("FreeCash"));
 		panel.Title.text = "Free Cash";
 		panel.Message.text = "Watch a video to earn free cash";
-		return EngineHost.Prefab (go);
+		return EngineHost.Prefab (panel.gameObject);
 	}
 
 	static GameObject OfferPrefab ()
 	{
-		GameObject go = Obj ("SpecialOffer");
-		go.AddComponent<RectTransform> ();
-		Wire (go.AddComponent<ChristmasOffers> ());
-		return EngineHost.Prefab (go);
+		return EngineHost.Prefab (Wire (UIPrefab<ChristmasOffers> ("SpecialOffer")).gameObject);
 	}
 
 	/// <summary>The results panel; the lose panel is the same panel with a GameOver beside it.</summary>
 	static GameObject ResultsPrefab (string name)
 	{
-		GameObject go = Obj (name);
-		go.AddComponent<RectTransform> ();
-		GameUp results = go.AddComponent<GameUp> ();
+		GameUp results = UIPrefab<GameUp> (name);
+		GameObject go = results.gameObject;
 		results.messageBox = Inactive (Obj ("MessageBox", go));
 		Wire (results.messageBox.AddComponent<MessageBoxZalrotro> ());
 		results.LvLParticles = Add<ParticleSystem> ("LvLParticles", go);
@@ -307,22 +303,17 @@ public static partial class Scenes
 		last._ParentOfLoading = canvas;
 		last.AgentAnim = Add<Animator> ("Agent", last.gameObject);
 		last.EnmyAnim = Add<Animator> ("Enemy", last.gameObject);
-		last.ActiveObj = new GameObject[0];
 		last.DeactiveObj = new GameObject[] { room };
 		Wire (last);
 
 		ClubAttack_Cam_01 club = Clip<ClubAttack_Cam_01> ("ClubAttack_Cam_01", board);
 		club.fader = fader;
 		club.NextStep = last.gameObject;
-		club.ActiveObj = new GameObject[0];
-		club.DeactiveObj = new GameObject[0];
 		Wire (club);
 
 		SecurityRoomCam_02 second = Clip<SecurityRoomCam_02> ("SecurityRoomCam_02", board);
 		second.fader = fader;
 		second.NextStep = club.gameObject;
-		second.ActiveObj = new GameObject[0];
-		second.DeactiveObj = new GameObject[0];
 		Wire (second);
 
 		SecurityRoomCam_01 first = Clip<SecurityRoomCam_01> ("SecurityRoomCam_01", board);
@@ -332,8 +323,6 @@ public static partial class Scenes
 		first.MainAudioSource = music;
 		first.NextStep = second.gameObject;
 		first.AngryAgentAnim = Add<Animator> ("AngryAgent", first.gameObject);
-		first.ActiveObj = new GameObject[0];
-		first.DeactiveObj = new GameObject[0];
 		Wire (first);
 		foreach (GameObject led in new GameObject[] { first.LED_1, first.LED_2, first.LED_3, first.EnmyAtack })
 			led.SetActive (false);
@@ -350,36 +339,42 @@ public static partial class Scenes
 		return go.AddComponent<T> ();
 	}
 
-	/// <summary>The practice tutorial: its steps move the practice controls under a highlight.</summary>
-	static void PracticeTutorial (GameObject canvas, GameObject practice, GameObject story, PlayerInputCtrl input)
+	/// <summary>A tutorial whose steps move the fighter's controls, named in each step, under a highlight.</summary>
+	static GamePlayTutorial Tutorial (string name, GameObject canvas, GameObject controls, string[,] steps)
 	{
-		GamePlayTutorial tutorial = Obj ("PracticeTutorial", canvas).AddComponent<GamePlayTutorial> ();
+		GamePlayTutorial tutorial = Obj (name, canvas).AddComponent<GamePlayTutorial> ();
 		tutorial.speedOfTime = 0.1f;
 		tutorial.UI = Inactive (Obj ("TutorialUI", tutorial.gameObject));
 		tutorial.TitleOfStep = Label ("Title", tutorial.UI);
 		tutorial.DescriptionOfStep = Label ("Description", tutorial.UI);
 		tutorial.rewardPanel = Inactive (Obj ("TutorialReward", tutorial.gameObject));
-		GameObject fighterUI = input.FighterUI;
-		tutorial.ActionButtons = new GameObject[] { Obj ("Punch", fighterUI), Obj ("Kick", fighterUI), Obj ("Evade", fighterUI) };
-		string[,] steps = {
+		tutorial.ActionButtons = new GameObject[0];
+		tutorial.TutorialSteps = new UISteps[steps.GetLength (0)];
+		for (int i = 0; i < tutorial.TutorialSteps.Length; i++)
+			tutorial.TutorialSteps [i] = new UISteps {
+				NameOfStep = steps [i, 0], Description = steps [i, 1],
+				OrignalRefs = new UIobject { itsParent = controls, itSelf = controls.transform.Find (steps [i, 2]).gameObject },
+				TutorialRefs = Inactive (Obj ("Highlight" + i, tutorial.UI)), ActiveObj = new GameObject[0], DisableObj = new GameObject[0]
+			};
+		return tutorial;
+	}
+
+	/// <summary>The practice tutorial: it starts the practice, and its last step the cut-scenes.</summary>
+	static void PracticeTutorial (GameObject canvas, GameObject practice, GameObject story, PlayerInputCtrl input)
+	{
+		GameObject[] buttons = { Obj ("Punch", input.FighterUI), Obj ("Kick", input.FighterUI), Obj ("Evade", input.FighterUI) };
+		GamePlayTutorial tutorial = Tutorial ("PracticeTutorial", canvas, input.FighterUI, new string[,] {
 			{ "Practice", "Use the stick to walk and run.", "Joystick" },
 			{ "Punch", "Hold punch to hit the enemy in front of you.", "Punch" },
 			{ "Kick", "Hold kick for a stronger blow.", "Kick" },
 			{ "Evade", "Evade while you run to dodge a blow.", "Evade" },
 			{ "Weapons", "Switch weapons and change to combat mode.", "ChangeMode" },
 			{ "Mission", "Your first mission is waiting.", "DragArea" },
-		};
-		tutorial.TutorialSteps = new UISteps[steps.GetLength (0)];
-		for (int i = 0; i < tutorial.TutorialSteps.Length; i++) {
-			GameObject control = fighterUI.transform.Find (steps [i, 2]).gameObject;
-			tutorial.TutorialSteps [i] = new UISteps {
-				NameOfStep = steps [i, 0], Description = steps [i, 1],
-				OrignalRefs = new UIobject { itsParent = fighterUI, itSelf = control },
-				TutorialRefs = Inactive (Obj ("Highlight" + i, tutorial.UI)),
-				ActiveObj = i == 0 ? new GameObject[] { practice } : i == 5 ? new GameObject[] { story } : new GameObject[0],
-				DisableObj = i == 5 ? new GameObject[] { practice } : new GameObject[0]
-			};
-		}
+		});
+		tutorial.ActionButtons = buttons;
+		tutorial.TutorialSteps [0].ActiveObj = new GameObject[] { practice };
+		tutorial.TutorialSteps [5].ActiveObj = new GameObject[] { story };
+		tutorial.TutorialSteps [5].DisableObj = new GameObject[] { practice };
 	}
 
 	/// <summary>The slideshow and the light colours of the menu.</summary>
