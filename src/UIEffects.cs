@@ -8,34 +8,15 @@ public class UIEffects : MonoBehaviour {
 	public GameObject[] Effects;
 
 	public void Show(string name){
-		GameObject effect = null;
+		foreach (GameObject E in Effects) {
+			if (E.name == name) {
+				E.SetActive (true);
 
-		if (Effects != null) {
-			foreach (GameObject E in Effects) {
-				if (E != null && E.name == name) {
-					effect = E;
+				ParticleSystem particles = E.GetComponentInChildren<ParticleSystem> ();
+				if (particles) {
+					particles.Play ();
 				}
 			}
-		}
-
-		// Falls back to a child of that name when the list does not hold it.
-		if (effect == null) {
-			foreach (Transform child in transform) {
-				if (child.name == name) {
-					effect = child.gameObject;
-				}
-			}
-		}
-
-		if (effect == null) {
-			return;
-		}
-
-		effect.SetActive (true);
-
-		ParticleSystem particles = effect.GetComponentInChildren<ParticleSystem> ();
-		if (particles) {
-			particles.Play ();
 		}
 	}
 }
