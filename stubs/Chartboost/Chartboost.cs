@@ -30,8 +30,6 @@ namespace ChartboostSDK {
 		static readonly HashSet<string> interstitials = new HashSet<string> ();
 		static readonly HashSet<string> rewardedVideos = new HashSet<string> ();
 
-		public static bool AutoCacheAds { get; private set; }
-
 		public static void CreateWithAppId (string appId, string appSignature) {
 			Debug.Log ("Chartboost: start with app id " + appId);
 			started = true;
@@ -39,7 +37,6 @@ namespace ChartboostSDK {
 
 		public static void setAutoCacheAds (bool value) {
 			Debug.Log ("Chartboost: auto cache " + value);
-			AutoCacheAds = value;
 		}
 
 		public static void cacheInterstitial (CBLocation location) {

@@ -37,8 +37,6 @@ namespace Heyzap {
 
 		static bool fetched;
 
-		public static AdDisplayListener DisplayListener { get; private set; }
-
 		public static void Fetch () {
 			Debug.Log ("Heyzap: fetch incentivized video" + (HeyzapAds.started ? "" : " refused, not started"));
 			fetched |= HeyzapAds.started;
@@ -50,7 +48,6 @@ namespace Heyzap {
 
 		public static void SetDisplayListener (AdDisplayListener value) {
 			Debug.Log ("Heyzap: set incentivized display listener");
-			DisplayListener = value;
 		}
 	}
 }

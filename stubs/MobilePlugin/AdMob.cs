@@ -28,9 +28,6 @@ public static class UM_AdManager {
 
 	static int lastBanner;
 	static readonly HashSet<int> banners = new HashSet<int> ();
-	static readonly HashSet<int> shownBanners = new HashSet<int> ();
-
-	public static IReadOnlyCollection<int> ShownBanners { get { return shownBanners; } }
 
 	public static void ResetActions () {
 		Debug.Log ("AdMob: reset actions");
@@ -63,13 +60,10 @@ public static class UM_AdManager {
 
 	public static void ShowBanner (int id) {
 		Debug.Log ("AdMob: show banner " + id + (banners.Contains (id) ? "" : ", no such banner"));
-		if (banners.Contains (id))
-			shownBanners.Add (id);
 	}
 
 	public static void HideBanner (int id) {
 		Debug.Log ("AdMob: hide banner " + id);
-		shownBanners.Remove (id);
 	}
 }
 
@@ -79,11 +73,8 @@ public class AndroidAdMobController {
 	public event Action OnRewardedVideoLoaded;
 	public event Action OnRewardedVideoAdClosed;
 
-	public string RewardedVideoAdUnitId { get; private set; }
-
 	public void SetRewardedVideoAdUnitID (string id) {
 		Debug.Log ("AdMob: rewarded video unit id " + id);
-		RewardedVideoAdUnitId = id;
 	}
 
 	public void LoadRewardedVideo () {

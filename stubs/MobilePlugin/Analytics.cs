@@ -5,18 +5,14 @@ using UnityEngine;
 namespace SA.Analytics.Google {
 
 	public static class Manager {
-		public static string TrackingId { get; private set; }
-		public static bool Tracking { get; private set; }
 		public static AnalyticsClient Client { get; } = new AnalyticsClient ();
 
 		public static void SetTrackingId (string id) {
 			Debug.Log ("Analytics: tracking id " + id);
-			TrackingId = id;
 		}
 
 		public static void StartTracking () {
 			Debug.Log ("Analytics: start tracking");
-			Tracking = true;
 		}
 	}
 
