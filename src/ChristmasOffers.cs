@@ -39,6 +39,14 @@ public class ChristmasOffers : MonoBehaviour {
 			if (UI) {
 				UI.UnlockAllLevels ();
 			}
+		} else if (offer.Equals ("Unlock_Items")) {
+			// Every gun of the store is bought, as GunStore.buyGun buys one.
+			foreach (GameDataReader.GunStore type in GameDataReader.Instance.AllGuns) {
+				foreach (GameDataReader.MyGuns gun in type.listOfGuns) {
+					PlayerPrefs.SetString (gun.Name + "_status", "purchased");
+				}
+				PlayerPrefs.SetString (type.Name + "_Gun", "Unlocked");
+			}
 		}
 
 		Close ();

@@ -119,6 +119,11 @@ public enum typeOfSharing
 		{
 			LoadLaunchNotification();
 		}
+		if(hasInappPurchases)
+		{
+			UM_InAppPurchaseManager.Client.OnBillingConnectFinished += OnConnectFinished;
+			UM_InAppPurchaseManager.Client.Connect();
+		}
 				//Start ChartBoost
 		if(hasChartboostAds)
 		{

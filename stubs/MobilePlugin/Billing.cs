@@ -1,4 +1,4 @@
-// Stand-in for the mobile plug-in's billing: no store; it answers unpaid unless a test says otherwise.
+// Stand-in for the mobile plug-in's billing: no store; a connect answers not connected and a purchase unpaid, unless a test says otherwise.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,16 +20,28 @@ public class UM_InAppPurchaseManager {
 	public static UM_InAppPurchaseManager Client { get; } = new UM_InAppPurchaseManager ();
 
 	public event Action<UM_PurchaseResult> OnPurchaseFinished;
+	public event Action<UM_BillingConnectionResult> OnBillingConnectFinished;
 
-	bool paid;
+	bool connects, paid;
 	readonly HashSet<string> purchased = new HashSet<string> ();
 
 	public bool IsConnected { get; private set; }
 
-	// Only tests call this: whether billing is connected and whether a purchase is paid.
+	// Only tests call this: whether a connect succeeds and whether a purchase is paid.
 	public void SetTestAnswer (bool connected, bool paid) {
-		IsConnected = connected;
+		connects = connected;
 		this.paid = paid;
+	}
+
+	// The store answers on a later frame.
+	public void Connect () {
+		Debug.Log ("Billing: connect");
+		Engine.NextFrame (() => {
+			IsConnected = connects;
+			Debug.Log ("Billing: " + (IsConnected ? "connected" : "not connected"));
+			if (OnBillingConnectFinished != null)
+				OnBillingConnectFinished (new UM_BillingConnectionResult { isSuccess = IsConnected });
+		});
 	}
 
 	public bool IsProductPurchased (string id) {

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)> ();
 		static readonly List<(Object obj, float time)> destroys = new List<(Object, float)> ();
+		static readonly List<Action> answers = new List<Action> ();
 		internal static bool building;
 		internal static int frameCount;
 		static int created;
@@ -98,6 +99,12 @@ namespace UnityEngine
 				return false;
 			Run (() => m.Invoke (mb, args));
 			return true;
+		}
+
+		/// <summary>A stand-in's answer, run at the start of the next frame as an outside service answers later.</summary>
+		internal static void NextFrame (Action answer)
+		{
+			answers.Add (answer);
 		}
 
 		internal static void Run (Action a)
@@ -508,6 +515,10 @@ namespace UnityEngine
 			frameCount++;
 			Time.Advance ();
 			Input.BeginFrame ();
+			Action[] due = answers.ToArray ();
+			answers.Clear ();
+			foreach (Action answer in due)
+				Run (answer);
 			bool startedAny = true;
 			while (startedAny) {
 				startedAny = false;

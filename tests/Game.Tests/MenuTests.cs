@@ -259,28 +259,32 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void PaidOffersUnlockTheLevelsThenNoOffersAreLeft ()
+	public void PaidOffersUnlockTheGunsAndTheLevelsThenNoOffersAreLeft ()
 	{
-		UM_InAppPurchaseManager.Client.SetTestAnswer (true, true);
-		try {
-			LoadMenu ();
-			UnityEngine.Random.InitState (2);
-			Do ("Canvas OpenChristmasOffer");
-			Assert.Equal ("Special Gift Offer Pack", Text ("Canvas/SpecialOffer(Clone)/Title"));
-			Do ("\"SpecialOffer(Clone)\" BuyOffer", "MyPopup Action");
-			Assert.Equal (new[] { "Done", "NotDone" }, new[] { PlayerPrefs.GetString ("Christmas_All_Items"), PlayerPrefs.GetString ("SpecialOfferPacks") });
-			UnityEngine.Random.InitState (0);
-			Do ("Canvas OpenMenu MissionSelection", "Canvas OpenChristmasOffer", "\"SpecialOffer(Clone)\" BuyOffer");
-			Assert.Equal ("Purchase success", Text ("Canvas/MyPopup/Title"));
-			Assert.Equal (16, PlayerPrefs.GetInt ("GlasgowPrimary_LevelComp"));
-			Assert.Equal ("15/15", Text ("Canvas/MissionSelection/LEVEL"));
-			Assert.Null (GameObject.Find ("SpecialOffer(Clone)"));
-			Do ("Canvas OpenChristmasOffer");
-			Assert.Equal ("No Offers available yet", Text ("Canvas/NoOffers/Message"));
-			Assert.Empty (EngineHost.Exceptions);
-		} finally {
-			UM_InAppPurchaseManager.Client.SetTestAnswer (false, false);
-		}
+		InNewRun (nameof (PaidOffers), true, true);
+	}
+
+	public void PaidOffers ()
+	{
+		LoadMenu ();
+		Assert.True (UM_InAppPurchaseManager.Client.IsConnected);
+		UnityEngine.Random.InitState (2);
+		Do ("Canvas OpenChristmasOffer");
+		Assert.Equal ("Special Gift Offer Pack", Text ("Canvas/SpecialOffer(Clone)/Title"));
+		Do ("\"SpecialOffer(Clone)\" BuyOffer", "MyPopup Action");
+		Assert.Equal (new[] { "Done", "NotDone" }, new[] { PlayerPrefs.GetString ("Christmas_All_Items"), PlayerPrefs.GetString ("SpecialOfferPacks") });
+		foreach (string gun in new[] { "M 107", "M 24", "SVD", "AK 47", "M 16", "G 36" })
+			Assert.Equal ("purchased", PlayerPrefs.GetString (gun + "_status"));
+		Assert.Equal (new[] { "Unlocked", "Unlocked", "NAN" }, new[] { PlayerPrefs.GetString ("Sniper_Gun"), PlayerPrefs.GetString ("Rifle_Gun"), PlayerPrefs.GetString ("Rifle_CurrentGunName") });
+		UnityEngine.Random.InitState (0);
+		Do ("Canvas OpenMenu MissionSelection", "Canvas OpenChristmasOffer", "\"SpecialOffer(Clone)\" BuyOffer");
+		Assert.Equal ("Purchase success", Text ("Canvas/MyPopup/Title"));
+		Assert.Equal (16, PlayerPrefs.GetInt ("GlasgowPrimary_LevelComp"));
+		Assert.Equal ("15/15", Text ("Canvas/MissionSelection/LEVEL"));
+		Assert.Null (GameObject.Find ("SpecialOffer(Clone)"));
+		Do ("Canvas OpenChristmasOffer");
+		Assert.Equal ("No Offers available yet", Text ("Canvas/NoOffers/Message"));
+		Assert.Empty (EngineHost.Exceptions);
 	}
 
 	[Fact]

@@ -154,23 +154,26 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Services_PurchasePaysOnlyWhenBillingAnswersPaid ()
+	public void Services_PurchasePaysOnlyWhenBillingConnectedAndAnswersPaid ()
+	{
+		PlayerPrefs.SetString ("Tutorial_Practice", "Done");
+		Load ();
+		UM_InAppPurchaseManager.Client.SetTestAnswer (true, true);
+		Do ("IntegrationManager Purchase_Consumable cp_2");
+		Assert.Equal ("Error", Text ("Canvas/MyPopup/Title"));
+		UM_InAppPurchaseManager.Client.SetTestAnswer (false, false);
+		InNewRun (nameof (PurchaseConnected), true, false);
+	}
+
+	public void PurchaseConnected ()
 	{
 		PlayerPrefs.SetString ("Tutorial_Practice", "Done");
 		Load ();
 		Do ("IntegrationManager Purchase_Consumable cp_2");
-		Assert.Equal ("Error", Text ("Canvas/MyPopup/Title"));
-		Do ("Canvas/MyPopup Close");
-		try {
-			UM_InAppPurchaseManager.Client.SetTestAnswer (true, false);
-			Do ("IntegrationManager Purchase_Consumable cp_2");
-			Assert.False (Active ("Canvas/MyPopup"));
-			Assert.Equal (50, PlayerPrefs.GetInt ("total_cash"));
-			UM_InAppPurchaseManager.Client.SetTestAnswer (true, true);
-			Do ("IntegrationManager Purchase_Consumable cp_2", "wait 0.1");
-		} finally {
-			UM_InAppPurchaseManager.Client.SetTestAnswer (false, false);
-		}
+		Assert.False (Active ("Canvas/MyPopup"));
+		Assert.Equal (50, PlayerPrefs.GetInt ("total_cash"));
+		UM_InAppPurchaseManager.Client.SetTestAnswer (true, true);
+		Do ("IntegrationManager Purchase_Consumable cp_2", "wait 0.1");
 		Assert.Equal ("Congrats! you got Cash Pack of 5000", Text ("Canvas/MyPopup/Message"));
 		Assert.Equal ("5050", Text ("Canvas/Header/cashTxt"));
 	}
