@@ -85,14 +85,13 @@ public class GunStore : MonoBehaviour {
 	public void openGunType(string gunType){
 		if (gunType.Equals ("Sniper")) {
 			PlayerPrefs.SetString ("CurrentGunType","Sniper");
-			// Overwrites the stored equipped gun each time the tab opens, so the equip choice does
-			// not survive switching tabs.
-			PlayerPrefs.SetString ("Sniper_CurrentGunName", "M 107");
-			openGunName(PlayerPrefs.GetString ("Sniper_CurrentGunName"));
+			// Opens on the equipped gun, or on the first one while none is ("NAN").
+			string equipped = PlayerPrefs.GetString ("Sniper_CurrentGunName");
+			openGunName(equipped == "NAN" ? "M 107" : equipped);
 		} else if (gunType.Equals ("Rifle")) {
 			PlayerPrefs.SetString ("CurrentGunType","Rifle");
-			PlayerPrefs.SetString ("Rifle_CurrentGunName", "AK 47");
-			openGunName(PlayerPrefs.GetString ("Rifle_CurrentGunName"));
+			string equipped = PlayerPrefs.GetString ("Rifle_CurrentGunName");
+			openGunName(equipped == "NAN" ? "AK 47" : equipped);
 		}
 	}
 

@@ -285,6 +285,7 @@ public class UIManager : MonoBehaviour {
             PlayerPrefs.SetInt("XpReward", xp);
 
             Effects.Show("energy");
+            GC.UpdateEnergy(1);
 
             // Adds the time spent in this scene to a running total across visits.
             PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);

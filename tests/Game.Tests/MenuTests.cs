@@ -134,6 +134,7 @@ public class MenuTests : GameTest
 		LoadMenu ();
 		Do ("Canvas OpenMenu MissionSelection", "MissionSelection PlayGame");
 		Assert.Equal ("Empty Inventory", Text ("Canvas/PopUp(Clone)/Title"));
+		Assert.Equal (10, PlayerPrefs.GetInt ("curr_energy"));
 		Do ("\"PopUp(Clone)\" Action");
 		Assert.Equal (1, Alpha ("Canvas/GunStore"));
 		Assert.Equal ("AK 47", Text ("Canvas/GunStore/CurrentGunName"));
@@ -141,6 +142,7 @@ public class MenuTests : GameTest
 		Assert.Equal (210f, PlayerPrefs.GetFloat ("GPTime"));
 		Assert.Equal ("Lookouts", PlayerPrefs.GetString ("GPTarget"));
 		Assert.Equal (new[] { 150, 7, 47 }, new[] { PlayerPrefs.GetInt ("CashReward"), PlayerPrefs.GetInt ("GoldReward"), PlayerPrefs.GetInt ("XpReward") });
+		Assert.Equal (9, PlayerPrefs.GetInt ("curr_energy"));
 		Do ("wait 1");
 		Assert.Equal ("Gameplay_Gymnasium", Application.loadedLevelName);
 		Assert.Empty (EngineHost.Exceptions);
@@ -340,6 +342,22 @@ public class MenuTests : GameTest
 		Do ("NotEnoughGold Close", "GunStore openGunName \"AK 47\"", "GunStore buyGun");
 		Assert.Equal ("purchased", PlayerPrefs.GetString ("AK 47_status"));
 		Assert.Equal (new[] { 50, 0 }, new[] { PlayerPrefs.GetInt ("total_cash"), PlayerPrefs.GetInt ("total_gold") });
+		Assert.Empty (EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AStoreTabOpensOnTheEquippedGunWithoutEquippingOne ()
+	{
+		LoadMenu ();
+		Do ("Canvas OpenMenu GunStore", "GunStore openGunType Rifle", "GunStore openGunType Sniper");
+		Assert.Equal ("M 107", Text ("Canvas/GunStore/CurrentGunName"));
+		Assert.Equal (new[] { "NAN", "NAN" }, new[] { PlayerPrefs.GetString ("Sniper_CurrentGunName"), PlayerPrefs.GetString ("Rifle_CurrentGunName") });
+		Do ("Canvas OpenMenu MissionSelection", "MissionSelection PlayGame");
+		Assert.Equal ("Empty Inventory", Text ("Canvas/PopUp(Clone)/Title"));
+		PlayerPrefs.SetString ("M 24_status", "purchased");
+		Do ("\"PopUp(Clone)\" Close", "Canvas OpenMenu GunStore", "GunStore openGunName \"M 24\"", "GunStore buyGun", "GunStore openGunType Rifle", "GunStore openGunType Sniper");
+		Assert.Equal ("M 24", Text ("Canvas/GunStore/CurrentGunName"));
+		Assert.Equal ("M 24", PlayerPrefs.GetString ("Sniper_CurrentGunName"));
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
