@@ -53,8 +53,9 @@ public static partial class Scenes
 		missions.Missions = new Mission[] { mission };
 		missions.TutorialLevel = mission.Levels [0].LevelGame;
 
+		GameObject grids = Obj ("Inventory", canvas);
 		foreach (string category in new string[] { "BaseBall Bat", "Handgun Pistol", "Assault Rifle" })
-			InventoryPanel (category, canvas, inventory);
+			InventoryPanel (category, grids, inventory);
 		Tutorial ("GameplayTutorial", canvas, input.FighterUI, new string[,] {
 			{ "Move", "Use the stick to move to the gang.", "Joystick" },
 			{ "Look", "Drag to look around.", "DragArea" },
@@ -174,9 +175,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>One inventory grid: its items are drawn from the InventorySystem at start.</summary>
-	static void InventoryPanel (string category, GameObject canvas, InventorySystem inventory)
+	static void InventoryPanel (string category, GameObject grids, InventorySystem inventory)
 	{
-		GameObject panel = Obj (category, Obj ("Inventory", canvas));
+		GameObject panel = Obj (category, grids);
 		GamePlayInventory grid = panel.AddComponent<GamePlayInventory> ();
 		panel.AddComponent<RectTransform> ().sizeDelta = new Vector2 (400, 300);
 		grid.InvSystem = inventory;

@@ -79,6 +79,7 @@ public class ControlRoomMain : MonoBehaviour {
 			Screens[index].MeshR.sharedMaterials = mats;
 
 			string myComand = Screens[index].Comands[Random.Range(0,Screens[index].Comands.Length)];
+			StartCoroutine(typingMessage(myComand, Screens[index].TextM));
 
 
 			

@@ -51,6 +51,7 @@ public class DamageEffectManager : MonoBehaviour {
 	}
 
 	public void setUpdate (string cat,string name,float Damage){
+		if(cat != "BaseBall Bat") return;
 		if(isPalyer){
 			if(isBat){
 				damageValue=Damage;

@@ -163,5 +163,6 @@ public class GamePlayInventory: MonoBehaviour {
 		}
 		
 		SelectedIcon.overrideSprite = _bg;
+		SelectedName.text = _name;
 	}
 }

@@ -189,6 +189,21 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void OnlyABatSelectionReachesTheBatAndEachNamesItsItem ()
+	{
+		Play (1);
+		Assert.Contains ("Canvas/Inventory/Handgun Pistol/SelectedName: \"Desert Eagle\"", Do ("show"));
+		DrawBat ();
+		Hit ("Thug2", 1);
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.65", Do ("show"));
+		Do ("\"Canvas/Inventory/Handgun Pistol/Grid/Glock\" actionOfItem");
+		Assert.Contains ("Canvas/Inventory/Handgun Pistol/SelectedName: \"Glock\"", Do ("show"));
+		Hit ("Thug2", 1);
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.30", Do ("show"));
+		Assert.Empty (EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TimeOutOrDeathFailsTheMission ()
 	{
 		Play (1);

@@ -258,6 +258,7 @@ public class ServicesTests : GameTest
 		Assert.Equal ("Off", GameObject.Find ("ControlRoom/Screen1").GetComponent<MeshRenderer> ().sharedMaterial.name);
 		Assert.Contains (GameObject.Find ("ControlRoom/Screen2").GetComponent<MeshRenderer> ().sharedMaterial.name, new[] { "Map", "Cameras", "Files" });
 		Do ("wait 2");
+		Assert.Contains (GameObject.Find ("ControlRoom/Screen2").GetComponent<TextMesh> ().text, new[] { "TRACKING TARGET", "ACCESS GRANTED" });
 		Vector3 camera = GameObject.Find ("ControlRoom/ControlRoomCamera").transform.position;
 		Assert.InRange (Vector3.Distance (camera, new Vector3 (4, 2, -3)), 3.9f, 4.9f);
 	}
