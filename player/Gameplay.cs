@@ -14,6 +14,12 @@ public static partial class Scenes
 		canvas.AddComponent<Canvas> ();
 
 		PlayerInputCtrl input = Controls (Obj ("Player"), canvas, "MainCamera");
+		// The parked vehicle: the fighter gets in at its car picker and out at its spawn point.
+		GameObject vehicle = Obj ("Vehicle", (Transform)null, "VehiclePlayer");
+		vehicle.transform.position = new Vector3 (-4, 0, 2);
+		input.SpawnPoint.transform.SetParent (vehicle.transform, false);
+		input.SpawnPoint.transform.localPosition = new Vector3 (2, 0, 0);
+		Trigger (Obj ("CarPicker", vehicle, "CarPicker"), new Vector3 (-2, 0, 3));
 		GameObject gym = Inactive (Obj ("Gymnasium"));
 		GameObject drops = Obj ("Drops");
 

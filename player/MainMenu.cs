@@ -146,7 +146,7 @@ public static partial class Scenes
 		input.bombButton = Inactive (Obj ("BombButton", input.FighterUI));
 		input.ChangeModeBtn = Obj ("ChangeMode", input.FighterUI);
 		input.Modes = new GameObject[] { Obj ("MeleeMode", input.ChangeModeBtn), Inactive (Obj ("CombatMode", input.ChangeModeBtn)) };
-		input.CarPickButton = Inactive (Obj ("CarPick", input.VehicleUI));
+		input.CarPickButton = Inactive (Obj ("CarPick", input.FighterUI));
 		input.CGPleasewait = Panel ("PleaseWait", canvas).GetComponent<CanvasGroup> ();
 		input.SpawnPoint = Obj ("VehicleSpawnPoint", parent).AddComponent<PlayerVehicleSpawnPoint> ();
 		input.Dragger = Add<DragHandeler> ("DragArea", input.FighterUI);

@@ -125,7 +125,10 @@ public class PlayerInputCtrl : MonoBehaviour
 
 				}
 			}
-
+			// Control passes to the vehicle.
+			ShowUI ("Vehicle");
+			PlayerType = CTRL.Vehicle;
+			PlayerState = State.Connected;
 
 		} else if (PlayerType == CTRL.Vehicle) {
 

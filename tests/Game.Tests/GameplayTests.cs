@@ -121,15 +121,23 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_TheFighterLeavesForTheVehicle ()
+	public void Job14_TheFighterLeavesForTheVehicleAndReturnsAtItsSpawnPoint ()
 	{
 		Play (1);
 		Assert.Equal (GameObject.Find ("Level1/PlayerSpawn").transform.position, GameObject.Find ("Fighter Player").transform.position);
-		Assert.True (Shown ("Canvas/FighterControls/FighterUI"));
-		Do ("PlayerInput ChangePlayerCTRL");
+		Do ("touch " + Fighter + " Vehicle/CarPicker");
+		Assert.True (Shown ("Canvas/FighterControls/FighterUI/CarPick"));
+		Do ("PlayerInput ChangePlayerCTRL", "wait 3.5");
 		Assert.False (Shown ("Fighter Player"));
-		Assert.False (Shown ("Canvas/FighterControls"));
-		Assert.Equal (1f, GameObject.Find ("Canvas/PleaseWait").GetComponent<CanvasGroup> ().alpha);
+		Assert.True (Shown ("Canvas/FighterControls/VehicleUI") && !Shown ("Canvas/FighterControls/FighterUI"));
+		Gangster thug = GameObject.Find ("Thug1/Gangster").GetComponent<Gangster> ();
+		Assert.Equal ("VehiclePlayer", thug.CurrTargetObj.tag);
+		Assert.Contains ("Player is Connected", Do ("PlayerInput ChangePlayerCTRL"));
+		Assert.Equal (GameObject.Find ("Vehicle/VehicleSpawnPoint").transform.position, GameObject.Find ("Fighter Player").transform.position);
+		Do ("wait 3.5", "stick 0.9", "wait 0.5");
+		Assert.Equal (2f, Anim ("Fighter Player").GetFloat ("MeleeType"));
+		Assert.Equal ("ForEnemy", thug.CurrTargetObj.tag);
+		Assert.Equal (0f, GameObject.Find ("Canvas/PleaseWait").GetComponent<CanvasGroup> ().alpha);
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
