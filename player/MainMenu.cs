@@ -216,7 +216,7 @@ public static partial class Scenes
 		GameObject practice = Inactive (Obj ("Practice"));
 		PracticeMode mode = practice.AddComponent<PracticeMode> ();
 		mode.cControlroom = room;
-		mode.PlayerInputCTRL = Controls (practice, canvas);
+		mode.PlayerInputCTRL = Controls (practice, practice);
 		Wire (mode);
 
 		GameObject story = StoryBoard (canvas, mainCamera, music, loading, room.gameObject);
@@ -303,18 +303,19 @@ public static partial class Scenes
 		last._ParentOfLoading = canvas;
 		last.AgentAnim = Add<Animator> ("Agent", last.gameObject);
 		last.EnmyAnim = Add<Animator> ("Enemy", last.gameObject);
-		last.DeactiveObj = new GameObject[] { room };
 		Wire (last);
 
 		ClubAttack_Cam_01 club = Clip<ClubAttack_Cam_01> ("ClubAttack_Cam_01", board);
 		club.fader = fader;
 		club.NextStep = last.gameObject;
 		Wire (club);
+		last.DeactiveObj = new GameObject[] { room, club.gameObject };
 
 		SecurityRoomCam_02 second = Clip<SecurityRoomCam_02> ("SecurityRoomCam_02", board);
 		second.fader = fader;
 		second.NextStep = club.gameObject;
 		Wire (second);
+		club.DeactiveObj = new GameObject[] { second.gameObject };
 
 		SecurityRoomCam_01 first = Clip<SecurityRoomCam_01> ("SecurityRoomCam_01", board);
 		first.gameObject.SetActive (true);
@@ -322,6 +323,7 @@ public static partial class Scenes
 		first.MainCameraUI = mainCamera;
 		first.MainAudioSource = music;
 		first.NextStep = second.gameObject;
+		second.DeactiveObj = new GameObject[] { first.gameObject };
 		first.AngryAgentAnim = Add<Animator> ("AngryAgent", first.gameObject);
 		Wire (first);
 		foreach (GameObject led in new GameObject[] { first.LED_1, first.LED_2, first.LED_3, first.EnmyAtack })

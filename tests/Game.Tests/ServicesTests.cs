@@ -240,10 +240,11 @@ public class ServicesTests : GameTest
 	{
 		Load ();
 		Do ("wait 1.1");
-		Assert.True (Active ("Practice") && Active ("Fighter Player"));
+		Assert.True (Active ("Practice") && Active ("Fighter Player") && Active ("Practice/FighterControls"));
 		Assert.False (CameraOn ("ControlRoom/ControlRoomCamera") || CameraOn ("Main Camera"));
 		Do ("Practice GoBack", "wait 0.4");
-		Assert.False (Active ("Practice"));
+		Assert.DoesNotContain ("FighterControls", Do ("show"));
+		Assert.False (Active ("Practice") || Active ("PleaseWait"));
 		Assert.True (CameraOn ("ControlRoom/ControlRoomCamera") && CameraOn ("Main Camera"));
 		Assert.Equal (1f, GameObject.Find ("Canvas/MainMenu").GetComponent<CanvasGroup> ().alpha);
 		Assert.Empty (EngineHost.Exceptions);
@@ -282,6 +283,9 @@ public class ServicesTests : GameTest
 		Assert.False (Active ("StoryBoard/SecurityRoomCam_01"));
 		Assert.True (Active ("StoryBoard/SecurityRoomCam_02"));
 		Do ("wait 10");
+		Assert.False (Active ("StoryBoard/SecurityRoomCam_02"));
+		Do ("wait 3");
+		Assert.InRange (GameObject.Find ("Canvas/Fader").GetComponent<CanvasGroup> ().alpha, 0f, 0.1f);
 		Do ("StoryBoard/ClubAttack_Cam_01 AngryFace", "StoryBoard/ClubAttack_Cam_01 Next",
 			"StoryBoard/LastAction_Cam_01 HitEnemy", "StoryBoard/LastAction_Cam_01 Next", "wait 3.1");
 		Assert.True (Active ("Canvas/Loading(Clone)"));
