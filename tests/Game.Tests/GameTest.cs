@@ -64,7 +64,7 @@ public abstract class GameTest
 		billing.GetMethod ("SetTestAnswer").Invoke (billing.GetProperty ("Client").GetValue (null), new object[] { connected, paid });
 		Type test = run.LoadFromAssemblyPath (GetType ().Assembly.Location).GetType (GetType ().FullName);
 		try {
-			test.GetMethod (body).Invoke (Activator.CreateInstance (test), null);
+			test.GetMethod (body, BindingFlags.Instance | BindingFlags.NonPublic).Invoke (Activator.CreateInstance (test), null);
 		} catch (TargetInvocationException e) {
 			ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
 		}

@@ -266,7 +266,7 @@ public class MenuTests : GameTest
 		InNewRun (nameof (PaidOffers), true, true);
 	}
 
-	public void PaidOffers ()
+	void PaidOffers ()
 	{
 		LoadMenu ();
 		Assert.True (UM_InAppPurchaseManager.Client.IsConnected);

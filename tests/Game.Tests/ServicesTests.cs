@@ -165,7 +165,7 @@ public class ServicesTests : GameTest
 		InNewRun (nameof (PurchaseConnected), true, false);
 	}
 
-	public void PurchaseConnected ()
+	void PurchaseConnected ()
 	{
 		PlayerPrefs.SetString ("Tutorial_Practice", "Done");
 		Load ();
