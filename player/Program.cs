@@ -145,6 +145,8 @@ public static class Program
 			List<string> parts = new List<string> ();
 			foreach (Text t in go.GetComponents<Text> ())
 				parts.Add ("\"" + t.text + "\"");
+			foreach (TextMesh t in go.GetComponents<TextMesh> ())
+				parts.Add ("\"" + t.text + "\"");
 			foreach (Image i in go.GetComponents<Image> ()) {
 				if (i.color.a <= 0f)
 					continue;
