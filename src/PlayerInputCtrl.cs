@@ -125,6 +125,7 @@ public class PlayerInputCtrl : MonoBehaviour
 
 				}
 			}
+
 			// Control passes to the vehicle.
 			ShowUI ("Vehicle");
 			PlayerType = CTRL.Vehicle;
