@@ -553,10 +553,10 @@ public class GameController : MonoBehaviour
 		// The counter starts from the stored total; the stored value itself changes only when
 		// Update finishes the animation.
 		cashCurrent = PlayerPrefs.GetInt ("total_cash");
-		cashTarget = PlayerPrefs.GetInt ("total_cash") + inc;
+		cashTarget = PlayerPrefs.GetInt ("total_cash") + cashValue + inc;
 
 		isCashUpdated = true;
-		cashValue = inc;
+		cashValue += inc;
 
 		CashEffect.Play ();
 	}
@@ -565,8 +565,8 @@ public class GameController : MonoBehaviour
 	{
 		isCounter = true;
 		goldCurrent = PlayerPrefs.GetInt ("total_gold");
-		goldTarget = PlayerPrefs.GetInt ("total_gold") + inc;
-		goldValue = inc;
+		goldTarget = PlayerPrefs.GetInt ("total_gold") + goldValue + inc;
+		goldValue += inc;
 		isGoldUpdated = true;
 		GoldEffect.Play ();
 	}

@@ -157,9 +157,8 @@ public class GameDataReader:MonoBehaviour{
 				
 				} else if (levelVar.Name.Equals ("time")) {
 					
-					// float.Parse uses the current culture, so a decimal point may fail to parse
-					// on devices that use a comma.
-					LevelTime = float.Parse (levelVar.InnerText);
+					// The data writes a decimal point whatever the device's culture.
+					LevelTime = float.Parse (levelVar.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
 				} else if (levelVar.Name.Equals ("target")) {
 					

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -44,12 +46,12 @@ public class MenuTests : GameTest
 		Do ("Canvas UpdateCash 30");
 		Assert.Equal ("60", Text ("Canvas/Header/cashTxt"));
 		Assert.Equal (50, PlayerPrefs.GetInt ("total_cash"));
-		Do ("wait 0.1");
-		Assert.Equal ("80", Text ("Canvas/Header/cashTxt"));
-		Assert.Equal (80, PlayerPrefs.GetInt ("total_cash"));
-		Do ("Canvas buyFromCash 81", "Canvas buyFromGold 16");
-		Assert.Equal (new[] { 80, 15 }, new[] { PlayerPrefs.GetInt ("total_cash"), PlayerPrefs.GetInt ("total_gold") });
-		Do ("Canvas buyFromCash 80", "Canvas buyFromGold 15");
+		Do ("Canvas UpdateCash 20", "wait 0.1");
+		Assert.Equal ("100", Text ("Canvas/Header/cashTxt"));
+		Assert.Equal (100, PlayerPrefs.GetInt ("total_cash"));
+		Do ("Canvas buyFromCash 101", "Canvas buyFromGold 16");
+		Assert.Equal (new[] { 100, 15 }, new[] { PlayerPrefs.GetInt ("total_cash"), PlayerPrefs.GetInt ("total_gold") });
+		Do ("Canvas buyFromCash 100", "Canvas buyFromGold 15");
 		Assert.Equal (new[] { "0", "0" }, new[] { Text ("Canvas/Header/cashTxt"), Text ("Canvas/Header/goldTxt") });
 		Do ("Canvas UpdateGold 2", "wait 0.1");
 		Assert.Equal ("1", Text ("Canvas/Header/goldTxt"));
@@ -125,6 +127,20 @@ public class MenuTests : GameTest
 		Do ("MissionSelection Draw Daily");
 		Assert.Equal (new[] { "Daily", "1/10", "80" }, new[] { Text ("Canvas/MissionSelection/SERIES"), Text ("Canvas/MissionSelection/LEVEL"), Text ("Canvas/MissionSelection/CASH") });
 		Assert.Empty (EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ALevelTimeReadsTheSameInACommaCulture ()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+		try {
+			XmlDocument doc = new XmlDocument ();
+			doc.LoadXml ("<level><time>90.5</time></level>");
+			Assert.Equal (90.5f, new GameDataReader.Levels (doc.DocumentElement).LevelTime);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
