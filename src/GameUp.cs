@@ -93,12 +93,13 @@ public class GameUp : MonoBehaviour {
 				xpBar.fillAmount = xpBoost * 1F / GameC.nextTargetXp;
 				XPReward.text = "LvL " +	 GameC.currentLvl.ToString ();
 				XPNeededTxt.text = xpBoost.ToString () + "/" + GameC.nextTargetXp.ToString () ;
-				// Reaching the level target stops the animation and plays the particles; if
-				// targetXp is higher, Collect is never re-enabled by this path.
+				// Reaching the level target stops the animation, plays the particles and shows
+				// Collect, even when targetXp is higher.
 				if (xpBoost >= GameC.nextTargetXp) {
 					xpBar.fillAmount = 1;
 					isBoost = false;
 					LvLParticles.Play ();
+					CollectButtton.SetActive (true);
 					XPReward.text = "LvL " + GameC.currentLvl.ToString ();
 				}
 				if (xpBoost >=targetXp) {
@@ -137,11 +138,11 @@ public class GameUp : MonoBehaviour {
 	}
 	float timer=0;
 	/// <summary>
-	/// counter multiplies cash, gold and score but not the bonus; after one successful video, 100
-	/// cash plus 20 bonus pays 220.
+	/// counter multiplies cash, bonus, gold and score; after one successful video, 100 cash plus
+	/// 20 bonus pays 240.
 	/// </summary>
 	public void collectReward(){
-		GameC.UpdateCash ((PlayerPrefs.GetInt ("CashReward") * counter) + PlayerPrefs.GetInt ("LevelBonus"));
+		GameC.UpdateCash ((PlayerPrefs.GetInt ("CashReward") + PlayerPrefs.GetInt ("LevelBonus")) * counter);
 		GameC.UpdateGold (PlayerPrefs.GetInt ("GoldReward") * counter);
 		GameC.UpdateScore (PlayerPrefs.GetInt ("PlayerGameScore") * counter);
 		// Rewards are read before reset() deletes the keys; the code after it still runs this
@@ -174,7 +175,6 @@ public class GameUp : MonoBehaviour {
 			counter++;
 			LevelRewardCash.text = (PlayerPrefs.GetInt ("CashReward")*counter).ToString ();
 			LevelRewardGold.text = (PlayerPrefs.GetInt ("GoldReward") * counter).ToString ();
-			// The bonus label is multiplied here, but collectReward pays the bonus only once.
 			BonusRewardCash.text = (PlayerPrefs.GetInt ("LevelBonus") * counter).ToString ();
 			ScoreTxt.text = (PlayerPrefs.GetInt ("PlayerGameScore")*counter).ToString ();
 		} else if (msg.Equals ("incomplete")) {

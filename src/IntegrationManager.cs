@@ -227,6 +227,8 @@ public enum typeOfSharing
 			string gameId = null;
 #if UNITY_ANDROID
 			gameId = UnityAds_AndroidID;
+#elif UNITY_IOS
+			gameId = UnityAds_iOSID;
 #endif
 
 			if (string.IsNullOrEmpty(gameId))
@@ -312,6 +314,8 @@ public enum typeOfSharing
 	{
 		if (Advertisement.IsReady(UnityAds_zoneID))
 		{
+			_value = 0;
+			_reward = null;
 			var options2 = new ShowOptions();
 			options2.resultCallback = HandleShowResult;
 
@@ -339,11 +343,11 @@ public enum typeOfSharing
 					newPopup.transform.SetParent(CanvasObj.transform, false);
 					string message = "You have completed the video, collect your reward of "+ _value + " "+ _reward;
 					newPopup.GetComponent<PopUp>().setPopUp("Get your reward",message,"Collect","ok");
-					GameController score = FindObjectOfType<GameController>();
-					score.UpdateCash(_value);
-					string mylevel = "Level_"+ (PlayerPrefs.GetInt("RenretroPrimary_LevelComp")-1).ToString();
-					Instance.UpdateAnalytics("Rewarded Video Ads", "Completed", mylevel, 1);
 				}
+				GameController score = FindObjectOfType<GameController>();
+				score.UpdateCash(_value);
+				string mylevel = "Level_"+ (PlayerPrefs.GetInt("RenretroPrimary_LevelComp")-1).ToString();
+				Instance.UpdateAnalytics("Rewarded Video Ads", "Completed", mylevel, 1);
 			}
 				break;
 			case ShowResult.Skipped:
@@ -429,6 +433,7 @@ public enum typeOfSharing
 				}				
 			};
 			HZIncentivizedAd.SetDisplayListener( listener );
+			HZIncentivizedAd.Show();
 		}
 		else
 		{
@@ -466,6 +471,7 @@ public enum typeOfSharing
 				}				
 			};
 			HZIncentivizedAd.SetDisplayListener( listener );
+			HZIncentivizedAd.Show();
 		}
 		else
 		{
@@ -1048,15 +1054,15 @@ public enum typeOfSharing
 		AndroidNotificationManager.Instance.LocadAppLaunchNotificationId ();
 	}
 	void OnNotificationIdLoaded(int notificationid) {
-		if(NeedPopup && notificationid >= 1)
+		if(NeedPopup && notificationid >= 1 && notificationid <= notificationmanager.Length)
 		{
 			GameObject newPopup = Instantiate(PopUpObj)as GameObject;
 						newPopup.name = "MyPopup";
 						newPopup.transform.SetParent(CanvasObj.transform, false);
 			string message = "App was laucnhed with notification id: " + notificationid.ToString() +" has reward?: "
-							+ notificationmanager[notificationid].isRewarded.ToString() + " type of reward: "
-							+ notificationmanager[notificationid].TypeOfReward.ToString() + " has value: "
-							+ notificationmanager[notificationid].ValueRewards.ToString() + " (Local Notifications)";
+							+ notificationmanager[notificationid - 1].isRewarded.ToString() + " type of reward: "
+							+ notificationmanager[notificationid - 1].TypeOfReward.ToString() + " has value: "
+							+ notificationmanager[notificationid - 1].ValueRewards.ToString() + " (Local Notifications)";
 			newPopup.GetComponent<PopUp>().setPopUp("Notification ",message,"OK","ok");
 		}
 	}

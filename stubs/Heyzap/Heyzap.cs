@@ -36,6 +36,7 @@ namespace Heyzap {
 		public delegate void AdDisplayListener (string adState, string adTag);
 
 		static bool fetched;
+		static AdDisplayListener listener;
 
 		public static void Fetch () {
 			Debug.Log ("Heyzap: fetch incentivized video" + (HeyzapAds.started ? "" : " refused, not started"));
@@ -48,6 +49,15 @@ namespace Heyzap {
 
 		public static void SetDisplayListener (AdDisplayListener value) {
 			Debug.Log ("Heyzap: set incentivized display listener");
+			listener = value;
+		}
+
+		// A shown video reports that it was watched to the end.
+		public static void Show () {
+			Debug.Log (fetched ? "Heyzap: show incentivized video" : "Heyzap: no incentivized video fetched");
+			if (fetched && listener != null)
+				listener ("incentivized_result_complete", "default");
+			fetched = false;
 		}
 	}
 }

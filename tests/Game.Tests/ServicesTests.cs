@@ -93,10 +93,22 @@ public class ServicesTests : GameTest
 		Do (Panel + "doublerewardBtn");
 		Assert.Equal ("congrats! reward has been doubled.", Text ("Canvas/GameUp Menu/MessageBox/Message"));
 		Assert.Equal ("200", Text ("Canvas/GameUp Menu/LevelRewardCash"));
+		Assert.Equal ("40", Text ("Canvas/GameUp Menu/BonusRewardCash"));
 		Do (Panel + "collectReward", "wait 2");
-		Assert.Equal ("270", Text ("Canvas/Header/cashTxt"));
+		Assert.Equal ("290", Text ("Canvas/Header/cashTxt"));
 		Assert.Equal ("25", Text ("Canvas/Header/goldTxt"));
 		Assert.Equal ("140", Text ("Canvas/Header/scoreTxt"));
+	}
+
+	[Fact]
+	public void Results_XpPastTheNextLevelsNeedStillOffersCollect ()
+	{
+		Results ("GameUp");
+		PlayerPrefs.SetInt ("XpReward", 160);
+		Load ();
+		Do ("wait 4");
+		Assert.Equal ("150/150", Text ("Canvas/GameUp Menu/XPNeededTxt"));
+		Assert.True (Active ("Canvas/GameUp Menu/CollectButtton"));
 	}
 
 	[Fact]
@@ -151,6 +163,20 @@ public class ServicesTests : GameTest
 		Do ("wait 1.1");
 		Assert.Equal ("You have completed the video, collect your reward of 500 Cash", Text ("Canvas/MyPopup/Message"));
 		Assert.Equal ("550", Text ("Canvas/Header/cashTxt"));
+		Do ("Canvas/MyPopup Close");
+		IntegrationManager.Instance.NeedPopup = false;
+		try {
+			IntegrationManager.Instance.ShowUnityAds_RewardedVideo ("Cash", 500);
+			Do ("wait 1.1");
+		} finally {
+			IntegrationManager.Instance.NeedPopup = true;
+		}
+		Assert.Equal (1050, PlayerPrefs.GetInt ("total_cash"));
+		Do ("IntegrationManager ShowUnityAds_RewardedVideo", "wait 1.1");
+		Assert.Equal (1050, PlayerPrefs.GetInt ("total_cash"));
+		Do ("Canvas/MyPopup Close");
+		Assert.Contains ("Heyzap: show incentivized video", Do ("IntegrationManager ShowHeyzApp_RewardsVideo"));
+		Assert.Equal ("You have completed the video, collect your reward of (Heyzap)", Text ("Canvas/MyPopup/Message"));
 	}
 
 	[Fact]
