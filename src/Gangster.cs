@@ -946,11 +946,13 @@ public class Gangster : MonoBehaviour {
 				
 			}
 			
-			// dropIndex comes from setDropOut and must be a valid index into DropOuts.
-			GameObject T = Instantiate(DropOuts[dropIndex],transform.position,Quaternion.identity) as GameObject;
-			print(DropOuts[dropIndex].name);
-			
-			T.name = DropOuts[dropIndex].name+"_Drop";
+			// dropIndex comes from setDropOut; a name it does not know, such as "None", drops nothing.
+			if(dropIndex < DropOuts.Length){
+				GameObject T = Instantiate(DropOuts[dropIndex],transform.position,Quaternion.identity) as GameObject;
+				print(DropOuts[dropIndex].name);
+				
+				T.name = DropOuts[dropIndex].name+"_Drop";
+			}
 			
 			// Disabling the collider keeps a dying gangster from being hit again.
 			GetComponent<BoxCollider>().enabled = false;

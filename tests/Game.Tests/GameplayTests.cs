@@ -91,6 +91,9 @@ public class GameplayTests : GameTest
 		Assert.True (Shown ("Cash_Drop"));
 		Assert.Equal ("1 / 3", Text ("Canvas/HUD/targetTxt"));
 		Assert.Equal (PlayerPrefs.GetInt ("PlayerGameScore").ToString (), Text ("Canvas/HUD/scoreTxt"));
+		Do ("Thug1/Gangster setDropOut None");
+		Hit ("Thug1");
+		Assert.Equal ("2 / 3", Text ("Canvas/HUD/targetTxt"));
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
