@@ -180,7 +180,8 @@ public class LevelProperties : MonoBehaviour
 		// A local copy of the total is counted down so totalFighters still holds the level's
 		// target for getTotalEnemies.
 		int tFighters = totalFighters;
-		while(tFighters > 0)
+		// Ends at the last group too, since the counts may be used up already (a second call).
+		while(tFighters > 0 && count_outer < FighterEnemies.Length)
 		{
 			NavMeshHit hit;
 			// Keeps sampling random points within spawnRadius of the spawner until one has a

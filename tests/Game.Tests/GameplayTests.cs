@@ -94,6 +94,7 @@ public class GameplayTests : GameTest
 		Do ("Thug1/Gangster setDropOut None");
 		Hit ("Thug1");
 		Assert.Equal ("2 / 3", Text ("Canvas/HUD/targetTxt"));
+		Do ("Level2 spawnFightersNow", "wait 0.2");
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
