@@ -885,9 +885,9 @@ public class Gangster : MonoBehaviour {
 					
 					do{
 						
-							 // Candidate points are world coordinates with x and z each 0 or 1,
-							 // not offsets from the gangster.
-							 randomDirection_P = new Vector3(Random.Range(0,2),0,Random.Range(0,2));
+							 // Candidate points are the gangster's position with x and z each
+							 // moved by 0 or 1.
+							 randomDirection_P = transform.position + new Vector3(Random.Range(0,2),0,Random.Range(0,2));
 						
 							if(NavMesh.CalculatePath(transform.position,randomDirection_P, -1,path)){
 							

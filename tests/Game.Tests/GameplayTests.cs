@@ -91,8 +91,12 @@ public class GameplayTests : GameTest
 		Assert.True (Shown ("Cash_Drop"));
 		Assert.Equal ("1 / 3", Text ("Canvas/HUD/targetTxt"));
 		Assert.Equal (PlayerPrefs.GetInt ("PlayerGameScore").ToString (), Text ("Canvas/HUD/scoreTxt"));
+		Gangster thug = GameObject.Find ("Thug1/Gangster").GetComponent<Gangster> ();
+		Hit ("Thug1", 1);
+		Do ("wait 0.1");
+		Assert.InRange (Vector3.Distance (thug.Agent.destination, thug.transform.position), 0f, 1.5f);
 		Do ("Thug1/Gangster setDropOut None");
-		Hit ("Thug1");
+		Hit ("Thug1", 3);
 		Assert.Equal ("2 / 3", Text ("Canvas/HUD/targetTxt"));
 		Do ("Level2 spawnFightersNow", "wait 0.2");
 		Assert.Empty (EngineHost.Exceptions);
