@@ -825,7 +825,7 @@ public class Gangster : MonoBehaviour {
 				
 			}
 			
-			if(totalHealth < 0){
+			if(!isDead && totalHealth <= 0){
 					totalHealth = 0;
 					isDead = true;
 					EnemyDead();

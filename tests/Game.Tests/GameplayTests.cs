@@ -98,6 +98,9 @@ public class GameplayTests : GameTest
 		Do ("Thug1/Gangster setDropOut None");
 		Hit ("Thug1", 3);
 		Assert.Equal ("2 / 3", Text ("Canvas/HUD/targetTxt"));
+		Do ("\"Canvas/Inventory/BaseBall Bat/Grid/Wooden Bat\" actionOfItem");
+		Hit ("Chief1", 5);
+		Assert.Equal ("3 / 3", Text ("Canvas/HUD/targetTxt"));
 		Do ("Level2 spawnFightersNow", "wait 0.2");
 		Assert.Empty (EngineHost.Exceptions);
 	}
@@ -289,12 +292,12 @@ public class GameplayTests : GameTest
 		Do ("PlayerInput switchMyWeapon", "PlayerInput ChangePlayerMode", "touch \"Fighter Player/AutoAim\" \"Thug1/Gangster\"", "touch \"Fighter Player/AutoAim\" \"Thug2/Gangster\"", "PlayerInput shooting true", "wait 5.9");
 		Assert.True (Shown ("Canvas/HUD/Reloading"));
 		Assert.Equal ("1 / 2", Text ("Canvas/HUD/targetTxt"));
-		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.90", Do ("show"));
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.80", Do ("show"));
 		Do ("wait 1.5");
-		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.90", Do ("show"));
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.80", Do ("show"));
 		Do ("wait 0.3");
 		Assert.False (Shown ("Canvas/HUD/Reloading"));
-		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.80", Do ("show"));
+		Assert.Contains ("Thug2/HealthBar/Bar: fill 0.70", Do ("show"));
 	}
 
 	[Fact]
