@@ -9,6 +9,7 @@ public class Things : MonoBehaviour {
 	public DropOuts DropThing;
 	public int SpecificCarCash;
 	string gname=string.Empty;
+	bool isCollected;
 
 	// Use this for initialization
 	void Start () {
@@ -21,7 +22,8 @@ public class Things : MonoBehaviour {
 /// Either the vehicle ("Player") or the fighter ("FighterPlayer") can collect.
 /// </summary>
 void OnTriggerEnter(Collider coll){
-	if (coll.gameObject.tag.Equals ("Player")||coll.gameObject.tag.Equals("FighterPlayer")) {
+	if (!isCollected && (coll.gameObject.tag.Equals ("Player")||coll.gameObject.tag.Equals("FighterPlayer"))) {
+			isCollected = true;
 			if (DropThing == DropOuts.Cash) {
 				// Cash is a random 50 to 100, since the upper bound of Random.Range for ints is
 				// exclusive.
@@ -42,8 +44,8 @@ void OnTriggerEnter(Collider coll){
 				CollectManager.setTogglerForDrops (gname, true);
 			}
 			
-			// Destroys the whole root after half a second, so a second trigger in that window can
-			// award again.
+			// Destroys the whole root after half a second; isCollected keeps a second trigger in
+			// that window from awarding again.
 			Destroy (transform.root.gameObject, 0.5f);
 		}
 	}

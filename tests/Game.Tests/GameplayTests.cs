@@ -163,7 +163,7 @@ public class GameplayTests : GameTest
 		Assert.Contains ("Canvas/Collections/Code_Tgl: on", Do ("show"));
 		Assert.True (Shown ("Level2/DropPoint"));
 		Hit ("Thug1");
-		Do ("touch " + Fighter + " Cash_Drop");
+		Do ("touch " + Fighter + " Cash_Drop", "leave " + Fighter + " Cash_Drop", "touch " + Fighter + " Cash_Drop");
 		Assert.InRange (int.Parse (Text ("Canvas/HUD/cashTxt")), 50, 100);
 		Assert.Equal (Text ("Canvas/HUD/cashTxt"), PlayerPrefs.GetInt ("LevelBonus").ToString ());
 		Assert.Empty (EngineHost.Exceptions);
