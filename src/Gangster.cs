@@ -342,7 +342,7 @@ public class Gangster : MonoBehaviour {
 					// the inner distance
 					if(isNearTo){
 						if(Agent.speed != 0){
-							StopCoroutine(move());
+							StopCoroutine("move");
 							
 							
 							Agent.speed = 0;
@@ -353,7 +353,7 @@ public class Gangster : MonoBehaviour {
 					else{
 					
 						if(Agent.speed != runSpeed){
-							StopCoroutine(move());
+							StopCoroutine("move");
 							
 							Agent.speed = runSpeed;
 							
@@ -402,10 +402,10 @@ public class Gangster : MonoBehaviour {
 									Agent.acceleration = 60f;
 									Agent.speed  = 0;
 									Agent.Stop();
-								StopCoroutine(move());
+								StopCoroutine("move");
 								
-								StopCoroutine(trolling());
-								StartCoroutine(trolling());
+								StopCoroutine("trolling");
+								StartCoroutine("trolling");
 								
 								}
 									
@@ -461,9 +461,9 @@ public class Gangster : MonoBehaviour {
 							// walk ends.
 							if(Agent.destination != CurrTargetObj.transform.position){
 								currTarget = Vector3.zero;
-								StopCoroutine(move());
-								StopCoroutine(trolling());
-							StartCoroutine(move());
+								StopCoroutine("move");
+								StopCoroutine("trolling");
+							StartCoroutine("move");
 								Agent.SetDestination(CurrTargetObj.transform.position);
 							}
 							if(Agent.speed != runSpeed){
@@ -525,9 +525,9 @@ public class Gangster : MonoBehaviour {
 						Agent.acceleration = 60f;
 						Agent.speed  = 0;
 						Agent.Stop();
-						StopCoroutine(move());
+						StopCoroutine("move");
 					
-						StartCoroutine(move());
+						StartCoroutine("move");
 						canShoot = false;
 					}
 					
@@ -569,8 +569,8 @@ public class Gangster : MonoBehaviour {
 				Agent.acceleration = 60f;
 					Agent.speed  = 0;
 					Agent.Stop();
-					StopCoroutine(move());
-					StartCoroutine(move());
+					StopCoroutine("move");
+					StartCoroutine("move");
 					if(canShoot){
 						canShoot = false;
 					}
@@ -586,7 +586,7 @@ public class Gangster : MonoBehaviour {
 	public void hitMe(){
 		
 		if(GansgterWeapon == w.Bat){
-		StopCoroutine(move());
+		StopCoroutine("move");
 			isNearTo = true;
 			canShoot = true;
 		}
@@ -854,8 +854,8 @@ public class Gangster : MonoBehaviour {
 				
 				// Bat gangsters step away briefly after being hit.
 				if(GansgterWeapon == w.Bat){
-				StopCoroutine(avoidFight());
-				StartCoroutine(avoidFight());
+				StopCoroutine("avoidFight");
+				StartCoroutine("avoidFight");
 				}
 				
 					if(!Alerted){
@@ -933,7 +933,7 @@ public class Gangster : MonoBehaviour {
 		// On Dead
 		public void EnemyDead(){
 			
-			StopCoroutine(move());
+			StopCoroutine("move");
 			
 				Agent.acceleration = 60f;
 					Agent.speed  = 0;

@@ -230,9 +230,9 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- coroutines and Invoke
 
-		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine, string name = null)
 		{
-			Coroutine co = new Coroutine { owner = owner, routine = routine };
+			Coroutine co = new Coroutine { owner = owner, routine = routine, name = name };
 			coroutines.Add (co);
 			Step (co);
 			return co;
@@ -267,6 +267,14 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in coroutines)
 				if (co.owner == (object)owner && (routine == null || co.routine == routine))
+					co.done = true;
+		}
+
+		/// <summary>Stops the owner's coroutines started by this method name.</summary>
+		internal static void StopNamedCoroutines (MonoBehaviour owner, string name)
+		{
+			foreach (Coroutine co in coroutines)
+				if (co.owner == (object)owner && co.name == name)
 					co.done = true;
 		}
 

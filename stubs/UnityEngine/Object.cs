@@ -373,6 +373,18 @@ namespace UnityEngine
 			return Engine.StartCoroutine (this, routine);
 		}
 
+		/// <summary>Runs the named method of this script (private ones too) as a coroutine that StopCoroutine(name) stops.</summary>
+		public Coroutine StartCoroutine (string methodName)
+		{
+			IEnumerator routine = (IEnumerator)GetType ().GetMethod (methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke (this, null);
+			return Engine.StartCoroutine (this, routine, methodName);
+		}
+
+		public void StopCoroutine (string methodName)
+		{
+			Engine.StopNamedCoroutines (this, methodName);
+		}
+
 		public void StopCoroutine (IEnumerator routine)
 		{
 			Engine.StopCoroutines (this, routine);
@@ -413,6 +425,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal bool done, endOfFrame;
 		internal int resumeFrame;
 		internal float resumeTime;

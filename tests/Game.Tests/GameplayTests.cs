@@ -106,6 +106,22 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void AnAlertedGangsterChasesAFarTargetToWhereItIs ()
+	{
+		Play (2);
+		Do ("wait 2");
+		Gangster chief = GameObject.Find ("Chief1/Gangster").GetComponent<Gangster> ();
+		// the fighter walks off (its steps are the animator's root motion, which the stand-in lacks)
+		Transform fighter = GameObject.Find ("Fighter Player").transform;
+		fighter.position = new Vector3 (0, 0, -20);
+		for (int i = 0; i < 50; i++) {
+			fighter.position += new Vector3 (0.05f, 0, 0);
+			Do ("wait 0.02");
+			Assert.Equal (chief.CurrTargetObj.transform.position, chief.Agent.destination);
+		}
+	}
+
+	[Fact]
 	public void Job13_TheFighterMovesSwitchesShootsAndStrikes ()
 	{
 		Play (1);
