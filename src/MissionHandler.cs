@@ -72,8 +72,8 @@ public class MissionHandler : MonoBehaviour
 					}else
 					{
 						Missions[i].Levels[j].LevelGame.SetActive(false);
-						Missions[i].ActiveObjects.SetActive(false);
-						Missions[i].DeactiveObjects.SetActive(false);
+						Missions[i].Levels[j].ActiveObjects.SetActive(false);
+						Missions[i].Levels[j].DeactiveObjects.SetActive(false);
 					}
 				}
 			}else

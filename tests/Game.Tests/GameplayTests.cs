@@ -55,6 +55,7 @@ public class GameplayTests : GameTest
 	public void Job11_AMissionRunsFromStartToEnd ()
 	{
 		Play (1);
+		Assert.True (Shown ("Gymnasium/MissionObjects") && Shown ("Level1/LevelObjects"));
 		Assert.Equal ("0 / 2", Text ("Canvas/HUD/targetTxt"));
 		Do ("wait 10");
 		Assert.Equal ("00:2:49", Text ("Canvas/HUD/GameTimerTxt"));
