@@ -70,11 +70,7 @@ public class LevelAnimationController : MonoBehaviour {
 				CameraT.rotation = AnimSystem[k].CameraPoints.rotation;
 				PlayerAnim.SetTrigger(TriggerAnim);
 				
-				// Length is read from the state playing right after SetTrigger; the trigger is
-				// applied at the next Animator update, so this may be the previous state's length.
-				timeOfAnim =  PlayerAnim.GetCurrentAnimatorStateInfo(0).length;
-				
-				StartCoroutine(PlayTimer(timeOfAnim));
+				StartCoroutine(PlayTimer());
 				
 			}
 			else{
@@ -88,7 +84,7 @@ public class LevelAnimationController : MonoBehaviour {
 	
 	private float timeOfAnim = 0;
 	
-	 IEnumerator PlayTimer(float length){
+	 IEnumerator PlayTimer(){
 		// The gameplay camera and its AudioListener are off during the intro so only one listener
 		// is active.
 		mainPlayerCamera.enabled = false;
@@ -96,8 +92,12 @@ public class LevelAnimationController : MonoBehaviour {
 		mainPlayerCamera.gameObject.GetComponent<AudioListener>().enabled = false;
 
 		ScreenBlock.raycastTarget = true;
+		// The trigger set in setAnim is applied at the next Animator update, so the clip's length
+		// is read a frame later, not from the state that played before it.
+		yield return null;
+		timeOfAnim =  PlayerAnim.GetCurrentAnimatorStateInfo(0).length;
 		isAnimating = true;
-		yield return new WaitForSeconds(length); 
+		yield return new WaitForSeconds(timeOfAnim); 
 		isAnimating = false;
 		AnimSet.SetActive(false);
 		
