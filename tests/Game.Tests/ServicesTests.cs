@@ -255,10 +255,15 @@ public class ServicesTests : GameTest
 		Do ("Canvas/GameplayTutorial gotIt", "wait 1.1");
 		Assert.False (Active ("Canvas/GameplayTutorial/TutorialUI"));
 		Assert.False (Find<GamePlayController> ().isPause);
+		Assert.Equal ("NotDone", PlayerPrefs.GetString ("Tutorial_Gameplay"));
 		Level (2, false);
 		Load ("Gameplay_Gymnasium");
 		Do ("wait 3");
 		Assert.Equal ("Weapons", Text ("Canvas/GameplayTutorial/TutorialUI/Title"));
+		for (int i = 0; i < 4; i++)
+			Do ("Canvas/GameplayTutorial gotIt", "wait 1.1");
+		Assert.False (Active ("Canvas/GameplayTutorial/TutorialUI"));
+		Assert.Equal ("Done", PlayerPrefs.GetString ("Tutorial_Gameplay"));
 	}
 
 	[Fact]
