@@ -65,8 +65,8 @@ public class DoorSystem : MonoBehaviour {
     }
 
     public void OpenDoorOpposit() {
-        // An opposite door that is already open also takes the else branch and plays the locked
-        // sound.
+        // An opposite door that is already open plays no sound; only a locked one (or one
+        // without an Animator) plays the locked sound.
         if (Anim != null && !Anim.GetBool("OpenDoorOpposit") && !Lock) {
             Anim.SetBool("OpenDoorOpposit", true);
             if (AudSou != null) {
@@ -74,7 +74,7 @@ public class DoorSystem : MonoBehaviour {
                 AudSou.clip = DoorOpenClip;
                 AudSou.Play();
             }
-        } else {
+        } else if (Anim == null || Lock) {
             if (AudSou != null) {
                 AudSou.Stop();
                 AudSou.clip = DoorLocked;
