@@ -96,6 +96,7 @@ public class LevelAnimationController : MonoBehaviour {
 		// is read a frame later, not from the state that played before it.
 		yield return null;
 		timeOfAnim =  PlayerAnim.GetCurrentAnimatorStateInfo(0).length;
+		timer = 0;
 		isAnimating = true;
 		yield return new WaitForSeconds(timeOfAnim); 
 		isAnimating = false;
@@ -118,8 +119,8 @@ public class LevelAnimationController : MonoBehaviour {
 	void Update(){
 		if(isAnimating){
 			timer +=  Time.deltaTime;
-			// With timeOfAnim 4 and timer 1 the bar is a quarter full; timer is never reset, so a
-			// second intro starts from the old value.
+			// With timeOfAnim 4 and timer 1 the bar is a quarter full; PlayTimer resets timer, so
+			// each intro starts from zero.
 			animBar.fillAmount = timer/timeOfAnim;
 		}
 	
