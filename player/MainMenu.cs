@@ -148,6 +148,7 @@ public static partial class Scenes
 		input.Modes = new GameObject[] { Obj ("MeleeMode", input.ChangeModeBtn), Inactive (Obj ("CombatMode", input.ChangeModeBtn)) };
 		input.CarPickButton = Inactive (Obj ("CarPick", input.FighterUI));
 		input.CGPleasewait = Panel ("PleaseWait", canvas).GetComponent<CanvasGroup> ();
+		Label ("Message", input.CGPleasewait.gameObject, "Please wait");
 		input.SpawnPoint = Obj ("VehicleSpawnPoint", parent).AddComponent<PlayerVehicleSpawnPoint> ();
 		input.Dragger = Add<DragHandeler> ("DragArea", input.FighterUI);
 		input.Dragger.gameObject.AddComponent<Image> ();
