@@ -100,14 +100,13 @@ public class PlayerInputCtrl : MonoBehaviour
 		CarPickButton.SetActive (active);
 	}
 	public void ChangePlayerCTRL(){
-		// Stops a running ConnectingPlayer so a switch made mid-connect does not later mark the
-		// player Connected.
-		StopAllCoroutines ();
 		// A switch already in progress leaves PlayerState Disconnected, so repeated presses are
-		// ignored until the connect finishes.
+		// ignored, and its ConnectingPlayer left running, until the connect finishes.
 		if (PlayerState == State.Disconnected) {
 			return;
 		}
+		// Stops any coroutine still running from an earlier switch.
+		StopAllCoroutines ();
 		ShowUI ("NONE");
 		PlayerState = State.Disconnected;
 		if (PlayerType == CTRL.Fighter) {
@@ -171,10 +170,10 @@ public class PlayerInputCtrl : MonoBehaviour
 	/// retarget enemies.
 	/// </summary>
 	public void StartFighter(Transform spawnPoint){
-		StopAllCoroutines ();
 		if (PlayerState == State.Disconnected) {
 			return;
 		}
+		StopAllCoroutines ();
 		ShowUI ("NONE");
 		PlayerState = State.Disconnected;
 			if (spawnPoint != null) {
@@ -192,10 +191,10 @@ public class PlayerInputCtrl : MonoBehaviour
 	}
 
 	public void StartVehicle(){
-		StopAllCoroutines ();
 		if (PlayerState == State.Disconnected) {
 			return;
 		}
+		StopAllCoroutines ();
 		ShowUI ("NONE");
 		PlayerState = State.Disconnected;
 		if (MyPlayer) {

@@ -160,6 +160,8 @@ public class GameplayTests : GameTest
 		Assert.True (Shown ("Canvas/FighterControls/VehicleUI") && !Shown ("Canvas/FighterControls/FighterUI"));
 		Gangster thug = GameObject.Find ("Thug1/Gangster").GetComponent<Gangster> ();
 		Assert.Equal ("VehiclePlayer", thug.CurrTargetObj.tag);
+		// A second press while the first one connects is ignored; the connect goes on.
+		Find<PlayerInputCtrl> ().ChangePlayerCTRL ();
 		Assert.Contains ("Player is Connected", Do ("PlayerInput ChangePlayerCTRL"));
 		Assert.Equal (GameObject.Find ("Vehicle/VehicleSpawnPoint").transform.position, GameObject.Find ("Fighter Player").transform.position);
 		Do ("wait 3.5", "stick 0.9", "wait 0.5");
