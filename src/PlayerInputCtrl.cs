@@ -299,7 +299,7 @@ public class PlayerInputCtrl : MonoBehaviour
 			if (CGPleasewait.alpha < 0.1f) {
 				CGPleasewait.blocksRaycasts = false;
 				CGPleasewait.alpha = 0.0f;
-				PleaseWait = true;
+				PleaseWait = false;
 				if (FindObjectOfType<GamePlayController> ()) {
 					FindObjectOfType<GamePlayController> ().showObjective ();
 				}

@@ -172,6 +172,16 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void StartingTheVehicleAfterTheWaitOverlayFadedLeavesItDown ()
+	{
+		Play (1);
+		Do ("wait 1", "PlayerInput StartVehicle", "wait 1");
+		Assert.False (Shown ("Fighter Player"));
+		Assert.Equal (0f, GameObject.Find ("Canvas/PleaseWait").GetComponent<CanvasGroup> ().alpha);
+		Assert.Empty (EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void Job15_CashPaysABonusAndACodeTicksItsToggle ()
 	{
 		Play (2);
