@@ -335,9 +335,9 @@ public class PlayerInputCtrl : MonoBehaviour
 
 			MyPlayer.gameObject.transform.localRotation = Quaternion.Slerp (MyPlayer.gameObject.transform.localRotation, playerRotx, Time.deltaTime * 5);
 
-		} else {
+		} else if (MyPlayer != null) {
 
-			// This branch uses MyPlayer without a null check, so it needs a player to exist.
+			// Skipped while no fighter is connected (none yet, or it left for the vehicle).
 			if (!MyPlayer.getPlayerMode () || ShootTypeIndex==0) {
 				
 				if(FighterCamera.fieldOfView!=60)

@@ -181,6 +181,15 @@ public class GameplayTests : GameTest
 		Assert.Empty (EngineHost.Exceptions);
 	}
 
+	/// <summary>The gameplay scene started with no level chosen: no fighter ever connects.</summary>
+	[Fact]
+	public void WithNoFighterYetTheControlsWaitForOne ()
+	{
+		Load ("Gameplay_Gymnasium");
+		Do ("wait 0.1");
+		Assert.DoesNotContain (EngineHost.Exceptions, e => e.ToString ().Contains ("PlayerInputCtrl"));
+	}
+
 	[Fact]
 	public void Job15_CashPaysABonusAndACodeTicksItsToggle ()
 	{
