@@ -60,8 +60,11 @@ return Vector2.Angle(Vector2.right, diference) * sign;
 			Vector3 Diff = myPlayer.transform.position - target.position;
 			
 			
-			// Vector3.Angle is unsigned (0 to 180), so the arrow cannot tell left from right.
+			// Vector3.Angle is unsigned (0 to 180); the side the target lies on, from the cross
+			// product's up component, gives it a sign, so left and right turn the arrow apart.
 			float angle = Vector3.Angle(Diff, myPlayer.transform.forward);
+			if(Vector3.Cross(Diff, myPlayer.transform.forward).y < 0)
+				angle = -angle;
 		
 			
 			

@@ -382,6 +382,12 @@ public class ServicesTests : GameTest
 		Do ("wait 5");
 		Assert.InRange (Vector3.Distance (camera.position, new Vector3 (-4, 2, 10)), 0f, 0.2f);
 		Assert.Equal (270f, GameObject.Find ("Canvas/MiniMap/Arrow").transform.eulerAngles.z, 1);
+		// A target on the camera's left turns the arrow one way, its mirror on the right the other.
+		Transform marker = GameObject.Find ("ObjectiveMarker").transform, pointer = GameObject.Find ("Canvas/TargetIndicator").transform;
+		float left = pointer.eulerAngles.z;
+		marker.position = new Vector3 (0, 0, -10);
+		Do ("wait 0.02");
+		Assert.InRange (left + pointer.eulerAngles.z, 355f, 365f);
 		Do ("drag Canvas/FighterControls/FighterUI/DragArea 100 0", "drag Canvas/FighterControls/FighterUI/DragArea 0 5000");
 		Assert.Equal (2f, Find<DragHandeler> ().getRotX_ (), 3);
 		Assert.Equal (20f, Find<DragHandeler> ().getRotY_ ());
