@@ -47,7 +47,7 @@ public class CameraCustomControls : MonoBehaviour {
 			distance = Mathf.Clamp (distance - Input.GetAxis ("Mouse ScrollWheel") * 5, distanceMin, distanceMax);	
 			// Line Cast the angle towords the player.
 			if (Physics.Linecast (target.position, transform.position,out hit))
-				distance -=hit.distance;
+				distance =hit.distance;
 			else
 				distance ++;
 
