@@ -12,7 +12,7 @@ public class AutoAim : MonoBehaviour {
 
     private void OnTriggerEnter(Collider Coll) {
         // The parent is stored, not the collider. Contains keeps each enemy in the list once.
-        if (!EnemiesInRange.Contains(Coll.gameObject.transform.parent.transform) && Coll.gameObject.tag == "Enemy") {
+        if (Coll.gameObject.tag == "Enemy" && !EnemiesInRange.Contains(Coll.gameObject.transform.parent.transform)) {
             EnemiesInRange.Add(Coll.gameObject.transform.parent.transform);
         }
     }
