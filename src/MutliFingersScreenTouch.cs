@@ -10,7 +10,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 		EasyTouch.On_TouchStart +=new EasyTouch.TouchStartHandler(On_TouchStart);
 	}
 	
-	void OnDestroy(){
+	void OnDisable(){
 		EasyTouch.On_TouchStart -=new EasyTouch.TouchStartHandler(On_TouchStart);
 	}
 	
