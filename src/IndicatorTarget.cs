@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// UI arrow that rotates to show the direction of a target relative to where the player faces;
-/// hidden until both transforms are set.
+/// hidden while either transform is not set (or is destroyed).
 /// </summary>
 public class IndicatorTarget : MonoBehaviour {
 	
@@ -71,6 +71,8 @@ return Vector2.Angle(Vector2.right, diference) * sign;
 			myTransform.rotation = Quaternion.Euler(0,0,angle);
 			
 			
+		}else{
+			CG.alpha = 0;
 		}
 		
 		
