@@ -329,7 +329,7 @@ public class PlayerInputCtrl : MonoBehaviour
 				playerRotx = Quaternion.LookRotation (relativePos)*Quaternion.Euler (OffsetInAim);
 				GameObject UpperSpine=MyPlayer.getUpperBone ();
 				if (UpperSpine != null) {
-					UpperSpine.transform.localRotation = Quaternion.Euler (Dragger.getRotY_ () * -1, UpperSpine.transform.localRotation.y, UpperSpine.transform.localRotation.z);
+					UpperSpine.transform.localRotation = Quaternion.Euler (Dragger.getRotY_ () * -1, UpperSpine.transform.localEulerAngles.y, UpperSpine.transform.localEulerAngles.z);
 				}
 			}
 
@@ -352,7 +352,7 @@ public class PlayerInputCtrl : MonoBehaviour
 			if (MyPlayer.getUpperBone () != null) {
 				if (MyPlayer.getPlayerMode () && ShootTypeIndex>0) {
 					GameObject UpperSpine = MyPlayer.getUpperBone ();
-					UpperSpine.transform.localRotation = Quaternion.Euler (Dragger.getRotY_ () * -1, UpperSpine.transform.localRotation.y, UpperSpine.transform.localRotation.z);
+					UpperSpine.transform.localRotation = Quaternion.Euler (Dragger.getRotY_ () * -1, UpperSpine.transform.localEulerAngles.y, UpperSpine.transform.localEulerAngles.z);
 				}
 			}
 		}

@@ -86,6 +86,10 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler (value); }
 		}
 
+		public Vector3 localEulerAngles {
+			get { return localRotation.eulerAngles; }
+		}
+
 		public Vector3 forward {
 			get { return rotation * Vector3.forward; }
 		}
