@@ -74,7 +74,7 @@ public class PlayerInputCtrl : MonoBehaviour
 	/// index in ActiveWeapons at most once however often this runs.
 	/// </summary>
 	public void UpdateWeapons(){
-		if (Inventory.ListOfPlayerInventory.Count > 0) {
+		if (Inventory && Inventory.ListOfPlayerInventory.Count > 0) {
 			ChangeModeBtn.SetActive (true);
 			for (int A = 0; A < Inventory.ListOfPlayerInventory.Count; A++) {
 
@@ -90,8 +90,8 @@ public class PlayerInputCtrl : MonoBehaviour
 				}
  			}
 		} else {
-			// With an empty inventory the mode button stays hidden, so ChangePlayerMode cannot be
-			// pressed with no weapon to index.
+			// With no or an empty inventory the mode button stays hidden, so ChangePlayerMode cannot
+			// be pressed with no weapon to index.
 			ChangeModeBtn.SetActive (false);
 		}
 	}
