@@ -52,7 +52,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_AMissionRunsFromStartToEnd ()
+	public void AMissionRunsFromStartToEnd ()
 	{
 		Play (1);
 		Assert.True (Shown ("Gymnasium/MissionObjects") && Shown ("Level1/LevelObjects"));
@@ -75,7 +75,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_GangstersSpawnArmedShootAndFall ()
+	public void GangstersSpawnArmedShootAndFall ()
 	{
 		Play (2);
 		foreach (string name in new string[] { "Thug1", "Shooter1", "Chief1" })
@@ -123,7 +123,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_TheFighterMovesSwitchesShootsAndStrikes ()
+	public void TheFighterMovesSwitchesShootsAndStrikes ()
 	{
 		Play (1);
 		Animator fighter = Anim ("Fighter Player");
@@ -149,7 +149,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_TheFighterLeavesForTheVehicleAndReturnsAtItsSpawnPoint ()
+	public void TheFighterLeavesForTheVehicleAndReturnsAtItsSpawnPoint ()
 	{
 		Play (1);
 		Assert.Equal (GameObject.Find ("Level1/PlayerSpawn").transform.position, GameObject.Find ("Fighter Player").transform.position);
@@ -191,7 +191,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_CashPaysABonusAndACodeTicksItsToggle ()
+	public void CashPaysABonusAndACodeTicksItsToggle ()
 	{
 		Play (2);
 		DrawBat ();
@@ -208,7 +208,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_DoorsOpenToTheirSideAndContactsHurt ()
+	public void DoorsOpenToTheirSideAndContactsHurt ()
 	{
 		Play (1);
 		Animator door = Anim ("Doors/Door"), locked = Anim ("Doors/LockedDoor");
@@ -226,7 +226,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_InventoryGridsSelectTheStrongestItem ()
+	public void InventoryGridsSelectTheStrongestItem ()
 	{
 		Play (1);
 		string shown = Do ("show");

@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void Job01_MainMenuOpensWithTheHeader ()
+	public void MainMenuOpensWithTheHeader ()
 	{
 		Load ();
 		Assert.Equal ("50", Text ("Canvas/Header/cashTxt"));
@@ -18,7 +18,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_MenusTasksAndBack ()
+	public void MenusTasksAndBack ()
 	{
 		LoadMenu ();
 		Do ("Canvas OpenMenu Tasks", "Canvas OpenTask DailyTasks");
@@ -40,7 +40,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_Wallet ()
+	public void TheWalletCountsUpAndBuysOnlyWhatItCovers ()
 	{
 		LoadMenu ();
 		Do ("Canvas UpdateCash 30");
@@ -63,7 +63,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_Energy ()
+	public void EnergyIsBoughtWithCashAndSpent ()
 	{
 		PlayerPrefs.SetInt ("total_cash", 150);
 		PlayerPrefs.SetInt ("curr_energy", 9);
@@ -82,7 +82,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_XpLevelAndScore ()
+	public void XpLevelAndScore ()
 	{
 		LoadMenu ();
 		Do ("Canvas UpdateXP 130", "Canvas UpdateScore 25");
@@ -94,7 +94,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_SpecialOfferGoesToBillingWhichAnswersUnpaid ()
+	public void SpecialOfferGoesToBillingWhichAnswersUnpaid ()
 	{
 		LoadMenu ();
 		UnityEngine.Random.InitState (0);
@@ -107,7 +107,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_MissionSelection ()
+	public void MissionSelectionShowsTheLevelAndWrapsWithinTheUnlocked ()
 	{
 		PlayerPrefs.SetInt ("GlasgowPrimary_LevelComp", 4);
 		LoadMenu ();
@@ -144,7 +144,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_PlayALevel ()
+	public void PlayingALevelChecksThenLoadsTheGameplay ()
 	{
 		PlayerPrefs.SetInt ("GlasgowPrimary_LevelComp", 3);
 		LoadMenu ();
@@ -165,7 +165,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_DailyCountdownSurvivesARestart ()
+	public void DailyCountdownSurvivesARestart ()
 	{
 		PlayerPrefs.SetString ("DailyMission", "Done");
 		PlayerPrefs.SetString ("DailyMissionTime", DateTime.Now.ToBinary ().ToString ());
@@ -183,7 +183,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_GunStore ()
+	public void TheGunStoreShowsBuysAndEquipsAGun ()
 	{
 		LoadMenu ();
 		Do ("Canvas OpenMenu GunStore");

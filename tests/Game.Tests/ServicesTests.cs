@@ -42,7 +42,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_ResultsPanelShowsAndPaysTheRewards ()
+	public void ResultsPanelShowsAndPaysTheRewards ()
 	{
 		Results ("GameUp");
 		Load ();
@@ -127,7 +127,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_ServicesRunThroughTheirStandIns ()
+	public void ServicesRunThroughTheirStandIns ()
 	{
 		PlayerPrefs.SetString ("Tutorial_Practice", "Done");
 		Load ();
@@ -205,7 +205,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_PracticeTutorialOpensItsStepsOneAtATime ()
+	public void PracticeTutorialOpensItsStepsOneAtATime ()
 	{
 		Load ();
 		Assert.False (Active ("Canvas/PracticeTutorial/TutorialUI"));
@@ -267,7 +267,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_PracticeReplacesTheControlRoomUntilBack ()
+	public void PracticeReplacesTheControlRoomUntilBack ()
 	{
 		Load ();
 		Do ("wait 1.1");
@@ -296,7 +296,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_CutScenesHandOnToTheFirstMission ()
+	public void CutScenesHandOnToTheFirstMission ()
 	{
 		Load ();
 		Do ("wait 1.1");
@@ -370,7 +370,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_CameraFollowsTheFighterAndTheArrowsTurn ()
+	public void CameraFollowsTheFighterAndTheArrowsTurn ()
 	{
 		Level (3);
 		Load ("Gameplay_Gymnasium");
@@ -415,7 +415,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_CrowdAndStreetFighterAreSetUp ()
+	public void CrowdAndStreetFighterAreSetUp ()
 	{
 		Level (3);
 		Load ("Gameplay_Gymnasium");
@@ -433,7 +433,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_TouchSamplesPickCubesCamerasAndLayers ()
+	public void TouchSamplesPickCubesCamerasAndLayers ()
 	{
 		PlayerPrefs.SetString ("Tutorial_Practice", "Done");
 		Load ();
@@ -459,7 +459,7 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_LoadingBarFollowsTheLoad ()
+	public void LoadingBarFollowsTheLoad ()
 	{
 		Level (3);
 		Load ("Gameplay_Gymnasium");
