@@ -114,7 +114,7 @@ public class GamePlayController: MonoBehaviour {
 		// Bonus cash is per level, so the stored value is reset when each mission starts.
 		PlayerPrefs.SetInt("LevelBonus", 0);
 
-		if((bool) IntegrationManager.Instance){
+		if(IntegrationManager.Instance){
 			IntegrationManager.Instance.HideBanner();
 		}
 
@@ -137,13 +137,13 @@ public class GamePlayController: MonoBehaviour {
 	public void showObjective(){
 		if (PlayerPrefs.GetString("Tutorial_Gameplay").Equals("NotDone")) {
 			int index = PlayerPrefs.GetInt (PlayerPrefs.GetString ("GPSeason") + PlayerPrefs.GetString ("GPSeries") + "_Level");
-			if(PlayerPrefs.GetString("Tutorial_Gameplay") != "Done" &&(bool)FindObjectOfType<GamePlayTutorial>())
+			if(PlayerPrefs.GetString("Tutorial_Gameplay") != "Done" && FindObjectOfType<GamePlayTutorial>())
             {
                 FindObjectOfType<GamePlayTutorial>().TutorialStatus(index);
             }
 
 		} else {
-			if((bool) ObjectivePanel) {
+			if(ObjectivePanel) {
 				isPause = true;
 				titleObjective.text = "Objective";
 				messageObjetive.text = lp.getObjective();
@@ -157,7 +157,7 @@ public class GamePlayController: MonoBehaviour {
 	/// </summary>
 	void Update () 
 	{
-		if((bool) blacky) {
+		if(blacky) {
 			Color c = blacky.color;
 			if(isOver){
 				if(c.a != 1){
@@ -201,7 +201,7 @@ public class GamePlayController: MonoBehaviour {
 				}
 				GameTimerTxt.text = string.Format ("{00:00}:{01:0}:{02:00}", h, m, s);
 				
-				if((bool) TimeBar){
+				if(TimeBar){
 					// Fill goes from 1 down to 0. GameTime must be set through setGameTime before
 					// this runs.
 					TimeBar.fillAmount = time/GameTime;
@@ -236,7 +236,7 @@ public class GamePlayController: MonoBehaviour {
 			
 			Notify.SetActive(true);
 			
-			if((bool) audioPlayer){
+			if(audioPlayer){
 				audioPlayer.Stop();
 				// The last commanding clip is kept for goal reached. The int Random.Range excludes
 				// its max, so the other branch picks only from 0 to Length-2.
@@ -245,7 +245,7 @@ public class GamePlayController: MonoBehaviour {
 			}
 		} else {
 			
-			if((bool) audioPlayer){
+			if(audioPlayer){
 				audioPlayer.Stop();
 				audioPlayer.clip = ComandingSounds[Random.Range(0,ComandingSounds.Length-1)];
 				audioPlayer.Play();
@@ -306,7 +306,7 @@ public class GamePlayController: MonoBehaviour {
 			GameConstants.setDailyMission("NotDone");
 		}
 		
-		if((bool) audioPlayer){
+		if(audioPlayer){
 			audioPlayer.Stop();
 			audioPlayer.clip = LevelFailedSounds[Random.Range(0,LevelFailedSounds.Length)];
 			audioPlayer.Play();
@@ -384,7 +384,7 @@ public class GamePlayController: MonoBehaviour {
 			LastActionOdSeason.SetActive (true);
 		} else 
 		{
-			if((bool) audioPlayer){
+			if(audioPlayer){
 				audioPlayer.Stop();
 				audioPlayer.clip = LevelCompletedSounds[Random.Range(0,LevelCompletedSounds.Length)];
 				audioPlayer.Play();

@@ -20,7 +20,7 @@ public class GamePlayInventory: MonoBehaviour {
 	public List<InventoryItem> myInventoryItems=new List<InventoryItem>();
 	public List<InventorySystem.Invetory> mySelectedInventoryItems=new List<InventorySystem.Invetory>();
 	void Start(){
-		if ((bool) FindObjectOfType<InventorySystem>()){
+		if (FindObjectOfType<InventorySystem>()){
 			InvSystem = FindObjectOfType<InventorySystem>();
 		}
 		
@@ -40,7 +40,7 @@ public class GamePlayInventory: MonoBehaviour {
 	
 	public void UpdateGPInventory(){
 		
-		if (InvSystem == null && (bool) FindObjectOfType<InventorySystem>()){
+		if (InvSystem == null && FindObjectOfType<InventorySystem>()){
 			InvSystem = FindObjectOfType<InventorySystem>();
 		}
 		

@@ -51,7 +51,7 @@ public class GamePlayTutorial : MonoBehaviour {
     public bool canSlowerDown;
 	// Use this for initialization
 	void Awake () {
-		if ((bool) FindObjectOfType<GamePlayController>()){
+		if (FindObjectOfType<GamePlayController>()){
 			gpc = FindObjectOfType<GamePlayController>();
 		}
 
@@ -153,7 +153,7 @@ public class GamePlayTutorial : MonoBehaviour {
 
 	public void gotIt(){
 		StopAllCoroutines ();
-		if ((bool) gpc) {
+		if (gpc) {
 			gpc.setPauseStatus (false);
 		}
 		
@@ -211,7 +211,7 @@ public class GamePlayTutorial : MonoBehaviour {
 				if(i == CurrentStepIndex){
 					TitleOfStep.text = TutorialSteps[i].NameOfStep;
 
-					if ((bool) gpc) {
+					if (gpc) {
 						gpc.setPauseStatus (true);
 					}
 					
@@ -244,7 +244,7 @@ public class GamePlayTutorial : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if((bool) gpc){
+		if(gpc){
 			// The physics step scales with timeScale. Example: at 0.5, the step is 0.005 seconds.
 			Time.fixedDeltaTime = 0.01f * Time.timeScale;
 			
