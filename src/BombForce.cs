@@ -30,7 +30,7 @@ public class BombForce : MonoBehaviour {
 			// Objects tagged Enemy need Gangster and Rigidbody components for these calls.
 			Other.gameObject.GetComponent<Gangster>().Damage(damageValue);
 			Other.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.back * 100 * Time.deltaTime,ForceMode.Impulse);
-			GameObject effect = Instantiate(Effect, Other.gameObject.transform.position,Quaternion.identity) as GameObject;
+			GameObject effect = Instantiate(Effect, Other.gameObject.transform.position,Quaternion.identity);
 			GetComponent<AudioSource>().PlayOneShot(HitSounds);
 			// The spawned effect is removed one second after the hit.
 			Destroy(effect,1f);

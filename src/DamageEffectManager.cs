@@ -68,12 +68,12 @@ public class DamageEffectManager : MonoBehaviour {
 		ContactPoint Contact1 = Other.contacts[0];
 		if(Other.gameObject.tag=="Enemy"){
 			Other.gameObject.GetComponent<Gangster>().Damage(damageValue);
-			GameObject Eff =Instantiate(Effect,Contact1.point,Quaternion.identity) as GameObject;
+			GameObject Eff =Instantiate(Effect,Contact1.point,Quaternion.identity);
 			aSource.PlayOneShot(HitSounds[Random.Range(0,HitSounds.Length)]);
 			Destroy(Eff,2);
 		}else if(Other.gameObject.tag=="FighterPlayer" ){
 			Other.gameObject.GetComponent<PlayerCtrl>().Damage(damageValue);
-			GameObject Eff =Instantiate(Effect,Contact1.point,Quaternion.identity) as GameObject;
+			GameObject Eff =Instantiate(Effect,Contact1.point,Quaternion.identity);
 			aSource.PlayOneShot(HitSounds[Random.Range(0,HitSounds.Length)]);
 			Destroy(Eff,2);
 			if(GetComponent<CapsuleCollider>()){

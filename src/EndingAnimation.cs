@@ -97,7 +97,7 @@ public class EndingAnimation : MonoBehaviour {
 	
     private void GoBack()
     {
-        GameObject load = Instantiate(LoadingObj) as GameObject;
+        GameObject load = Instantiate(LoadingObj);
         load.name = "Loading...";
         // Seconds spent in this scene are added to the stored total; a missing key counts as 0.
         PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);

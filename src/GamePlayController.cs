@@ -406,7 +406,7 @@ public class GamePlayController: MonoBehaviour {
 	/// </summary>
 	public void showLoadingBar(string gameStatus){
 		if(gameStatus.Equals("paused")){
-			GameObject go = Instantiate(LoadingObj) as GameObject;
+			GameObject go = Instantiate(LoadingObj);
 			go.name = "Loading...";
 			
 			if(action.Equals("replay")){
@@ -424,7 +424,7 @@ public class GamePlayController: MonoBehaviour {
 		} else if(gameStatus.Equals("gameover") || gameStatus.Equals("gameup")){
 			// action is set here so later code can tell how the level ended.
 			action = gameStatus;
-			GameObject go = Instantiate(LoadingObj) as GameObject;
+			GameObject go = Instantiate(LoadingObj);
 			go.name = "Loading...";
 			PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
             go.GetComponent<Loading>().levelName("MainMenuZalrotro");

@@ -127,7 +127,7 @@ public class GameUp : MonoBehaviour {
 			// Shown on the fourth results screen (count 3) and then the count restarts from 0.
 			if (PlayerPrefs.GetInt ("ReviewCount") > 2) {
 
-				GameObject Pop = (GameObject)Instantiate (GameC.popup);
+				GameObject Pop = Instantiate (GameC.popup);
 				Pop.GetComponent<PopUp> ().setPopUp ("Do you like the game?", "Please take a minute out of your time to Review our game on the Google Playstore!", "REVIEW" , "review");
 				Pop.gameObject.transform.SetParent (GameC.gameObject.transform, false);
 				PlayerPrefs.SetInt ("ReviewCount", 0);

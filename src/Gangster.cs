@@ -948,7 +948,7 @@ public class Gangster : MonoBehaviour {
 			
 			// dropIndex comes from setDropOut; a name it does not know, such as "None", drops nothing.
 			if(dropIndex < DropOuts.Length){
-				GameObject T = Instantiate(DropOuts[dropIndex],transform.position,Quaternion.identity) as GameObject;
+				GameObject T = Instantiate(DropOuts[dropIndex],transform.position,Quaternion.identity);
 				print(DropOuts[dropIndex].name);
 				
 				T.name = DropOuts[dropIndex].name+"_Drop";

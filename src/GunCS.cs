@@ -93,7 +93,7 @@ public class GunCS : MonoBehaviour {
 			from = transform;
 		}
 
-		GameObject B = Instantiate (bomb, from.position, from.rotation) as GameObject;
+		GameObject B = Instantiate (bomb, from.position, from.rotation);
 		B.name = bomb.name;
 		Destroy (B, bombLifeTime);
 	}

@@ -190,14 +190,14 @@ public class GunStore : MonoBehaviour {
 					// The price is parsed back from the label, so that text must stay a plain
 					// integer.
 					if (GC.buyFromCash (int.Parse (CurrentGunPrice.text))) {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.GetComponent<PopUp> ().setPopUp ("Congratulations!", "You have successfully purchased\n" + CurrentGunName.text, "OK" , "ok");
 						Pop.transform.SetParent (GC.gameObject.transform, false);
 						PlayerPrefs.SetString (CurrentGunName.text + "_status", "purchased");
 						PlayerPrefs.SetString (TypeOfGun + "_Gun", "Unlocked");
 						buyBtn.GetComponent<Image> ().sprite = equipSprite;
 					} else {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.name="NotEnoughCash";
 						Pop.GetComponent<PopUp> ().setPopUp ("Insufficient Cash", "Get contracts and earn more cash", "OK" , "ok");
 						Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);
@@ -205,14 +205,14 @@ public class GunStore : MonoBehaviour {
 					}
 				} else if (priceType.Equals ("gold")) {
 					if (GC.buyFromGold (int.Parse (CurrentGunPrice.text))) {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.GetComponent<PopUp> ().setPopUp ("Congratulations!", "You have successfully purchased\n" + CurrentGunName.text, "OK" , "ok");
 						Pop.transform.SetParent (GC.gameObject.transform, false);
 						PlayerPrefs.SetString (CurrentGunName.text + "_status", "purchased");
 						buyBtn.GetComponent<Image> ().sprite = equipSprite;
 						PlayerPrefs.SetString (TypeOfGun + "_Gun", "Unlocked");
 					} else {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.name="NotEnoughGold";
 						Pop.GetComponent<PopUp> ().setPopUp ("Insufficient Gold", "Get contracts and earn more cash", "OK" , "ok");
 						Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);
@@ -221,7 +221,7 @@ public class GunStore : MonoBehaviour {
 				}
 			} else {
 				if (PlayerPrefs.GetString ("Sniper_CurrentGunName") == CurrentGunName.text) {
-					GameObject Pop = (GameObject)Instantiate (GC.popup);
+					GameObject Pop = Instantiate (GC.popup);
 					Pop.name="equiped";
 					Pop.GetComponent<PopUp> ().setPopUp ("Already Equiped", CurrentGunName.text + " is already equiped", "OK" , "ok");
 					Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);
@@ -239,14 +239,14 @@ public class GunStore : MonoBehaviour {
 			if (PlayerPrefs.GetString (Name + "_status") == "unpurchased") {
 				if (priceType.Equals ("cash")) {
 					if (GC.buyFromCash (int.Parse (CurrentGunPrice.text))) {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.GetComponent<PopUp> ().setPopUp ("Congratulations!", "You have successfully purchased\n" + CurrentGunName.text, "OK" ,"ok");
 						Pop.transform.SetParent (GC.gameObject.transform, false);
 						PlayerPrefs.SetString (CurrentGunName.text + "_status", "purchased");
 						PlayerPrefs.SetString (TypeOfGun + "_Gun", "Unlocked");
 						buyBtn.GetComponent<Image> ().sprite = equipSprite;
 					} else {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.name="NotEnoughCash";
 						Pop.GetComponent<PopUp> ().setPopUp ("Insufficient Cash", "Get contracts and earn more cash", "OK" , "ok");
 						Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);
@@ -254,14 +254,14 @@ public class GunStore : MonoBehaviour {
 					}
 				} else if (priceType.Equals ("gold")) {
 					if (GC.buyFromGold (int.Parse (CurrentGunPrice.text))) {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.GetComponent<PopUp> ().setPopUp ("Congratulations!", "You have successfully purchased\n" + CurrentGunName.text, "OK" , "ok");
 						Pop.transform.SetParent (GC.gameObject.transform, false);
 						PlayerPrefs.SetString (CurrentGunName.text + "_status", "purchased");
 						buyBtn.GetComponent<Image> ().sprite = equipSprite;
 						PlayerPrefs.SetString (TypeOfGun + "_Gun", "Unlocked");
 					} else {
-						GameObject Pop = (GameObject)Instantiate (GC.popup);
+						GameObject Pop = Instantiate (GC.popup);
 						Pop.name="NotEnoughGold";
 						Pop.GetComponent<PopUp> ().setPopUp ("Insufficient Gold", "Get contracts and earn more cash", "OK" , "ok");
 						Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);
@@ -270,7 +270,7 @@ public class GunStore : MonoBehaviour {
 				}
 			} else {
 				if (PlayerPrefs.GetString ("Rifle_CurrentGunName") == CurrentGunName.text) {
-					GameObject Pop = (GameObject)Instantiate (GC.popup);
+					GameObject Pop = Instantiate (GC.popup);
 					Pop.name="NotEnoughGold";
 					Pop.GetComponent<PopUp> ().setPopUp ("Already Equiped", CurrentGunName.text + " is already equiped", "OK" ,"ok");
 					Pop.gameObject.transform.SetParent (GC.gameObject.transform, false);

@@ -338,7 +338,7 @@ public enum typeOfSharing
 			{
 				if(NeedPopup)
 				{
-					GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+					GameObject newPopup = Instantiate(PopUpObj);
 					newPopup.name = "MyPopup";
 					newPopup.transform.SetParent(CanvasObj.transform, false);
 					string message = "You have completed the video, collect your reward of "+ _value + " "+ _reward;
@@ -359,7 +359,7 @@ public enum typeOfSharing
 			}
 			if(NeedPopup)
 			{
-				GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+				GameObject newPopup = Instantiate(PopUpObj);
 				newPopup.name = "MyPopup";
 				newPopup.transform.SetParent(CanvasObj.transform, false);
 				newPopup.GetComponent<PopUp>().setPopUp("Video Skipped","You have skipped the video, try again (Unity) ","OK","ok");
@@ -369,7 +369,7 @@ public enum typeOfSharing
 				Debug.LogError("Video failed to show.");
 			if(NeedPopup)
 			{
-				GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+				GameObject newPopup = Instantiate(PopUpObj);
 				newPopup.name = "MyPopup";
 				newPopup.transform.SetParent(CanvasObj.transform, false);
 				newPopup.GetComponent<PopUp>().setPopUp("Video Failed","Check you internet connection (Unity)","OK","ok");
@@ -452,7 +452,7 @@ public enum typeOfSharing
 				{
 					if(NeedPopup)
 					{
-						GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+						GameObject newPopup = Instantiate(PopUpObj);
 						newPopup.name = "MyPopup";
 						newPopup.transform.SetParent(CanvasObj.transform, false);
 						newPopup.GetComponent<PopUp>().setPopUp("Get your reward","You have completed the video, collect your reward of (Heyzap)","Collect","ok");
@@ -463,7 +463,7 @@ public enum typeOfSharing
 				{
 					if(NeedPopup)
 					{
-						GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+						GameObject newPopup = Instantiate(PopUpObj);
 						newPopup.name = "MyPopup";
 						newPopup.transform.SetParent(CanvasObj.transform, false);
 						newPopup.GetComponent<PopUp>().setPopUp("Video incompleted","Check you internet connection (heyzapp)","OK","ok");
@@ -477,7 +477,7 @@ public enum typeOfSharing
 		{
 			if(NeedPopup)
 			{
-				GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+				GameObject newPopup = Instantiate(PopUpObj);
 				newPopup.name = "MyPopup";
 				newPopup.transform.SetParent(CanvasObj.transform, false);
 				newPopup.GetComponent<PopUp>().setPopUp("Video Unavailable","Check you internet connection (heyzapp)","OK","ok");
@@ -541,7 +541,7 @@ public enum typeOfSharing
 		}
 		else
 		{
-			GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+			GameObject newPopup = Instantiate(PopUpObj);
 			newPopup.name = "MyPopup";
 			newPopup.transform.SetParent(CanvasObj.transform, false);
 			newPopup.GetComponent<PopUp>().setPopUp("Video Not Available","Please Check your Internet Connection","OK","ok");
@@ -1056,7 +1056,7 @@ public enum typeOfSharing
 	void OnNotificationIdLoaded(int notificationid) {
 		if(NeedPopup && notificationid >= 1 && notificationid <= notificationmanager.Length)
 		{
-			GameObject newPopup = Instantiate(PopUpObj)as GameObject;
+			GameObject newPopup = Instantiate(PopUpObj);
 						newPopup.name = "MyPopup";
 						newPopup.transform.SetParent(CanvasObj.transform, false);
 			string message = "App was laucnhed with notification id: " + notificationid.ToString() +" has reward?: "

@@ -202,7 +202,7 @@ public class LevelProperties : MonoBehaviour
 			// spawning.
 			if(FighterEnemies[count_outer].Count > 0)
 			{
-				GameObject fighter = Instantiate(Fighter_Enemy_Prefab,hit.position,Quaternion.Euler(Random.Range(0,360),0,Random.Range(0,360))) as GameObject;
+				GameObject fighter = Instantiate(Fighter_Enemy_Prefab,hit.position,Quaternion.Euler(Random.Range(0,360),0,Random.Range(0,360)));
 				// The name is the group name followed by the remaining count, e.g. "Guard3" then
 				// "Guard2", so names within a group differ.
 				fighter.name = FighterEnemies[count_outer].Name+FighterEnemies[count_outer].Count.ToString();

@@ -21,7 +21,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 	void On_TouchStart (Gesture gesture){
 		if (gesture.pickedObject==null){ 
 			Vector3 position = gesture.GetTouchToWorldPoint(5);
-			GameObject stick = Instantiate(touchGameObject,position,Quaternion.identity) as GameObject;
+			GameObject stick = Instantiate(touchGameObject,position,Quaternion.identity);
 			stick.GetComponent<FingerTouch>().InitTouch(gesture.fingerIndex); // init the stick with the finger index
 		}		
 	}

@@ -136,7 +136,7 @@ public class PlayerInputCtrl : MonoBehaviour
 
 				// Reuses an existing fighter rather than spawning a second one.
 				if (FindObjectOfType<PlayerCtrl> () == null) {
-					GameObject A = Instantiate (MyPlayerObj, SpawnPoint.getPosition (), SpawnPoint.getRotation ()) as GameObject;
+					GameObject A = Instantiate (MyPlayerObj, SpawnPoint.getPosition (), SpawnPoint.getRotation ());
 					A.name = "Fighter Player";
 				}
 
@@ -178,7 +178,7 @@ public class PlayerInputCtrl : MonoBehaviour
 		PlayerState = State.Disconnected;
 			if (spawnPoint != null) {
 				if (FindObjectOfType<PlayerCtrl> () == null) {
-					GameObject A = Instantiate (MyPlayerObj, spawnPoint.position, spawnPoint.rotation) as GameObject;
+					GameObject A = Instantiate (MyPlayerObj, spawnPoint.position, spawnPoint.rotation);
 					A.name = "Fighter Player";
 				}
 			} else {
