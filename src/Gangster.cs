@@ -8,14 +8,14 @@ using System.Collections;
 public class Gangster : MonoBehaviour {
 
 			// Gangster types
-			public enum e{
+			public enum GangsterType{
 				Normal,
 				Fighter,
 				Shooter
 			};
 			
 			// Gangster type weapons
-			public enum w{
+			public enum WeaponType{
 				Normal,
 				Bat,
 				Pistol,
@@ -23,7 +23,7 @@ public class Gangster : MonoBehaviour {
 			};
 	
 			// Gangster current behaviours
-			public enum b{
+			public enum BehaviourType{
 					RunAway,
 					StreetFighting,
 					StreetShooting
@@ -35,7 +35,7 @@ public class Gangster : MonoBehaviour {
 	//Gangster's Gun bounder
 	public GunCS Gun;
 	public Transform MainBody;
-	public w GansgterWeapon;
+	public WeaponType GansgterWeapon;
 	
 	//Th AI target settings
 	public bool CombatMode = false;
@@ -102,19 +102,19 @@ public class Gangster : MonoBehaviour {
 		
 		if(type.Equals("Normal")){
 		
-			 GansgterWeapon = w.Normal;
+			 GansgterWeapon = WeaponType.Normal;
 		}
 		else if(type.Equals("Bat")){
 			
-			 GansgterWeapon = w.Bat;
+			 GansgterWeapon = WeaponType.Bat;
 		}
 		else if(type.Equals("Pistol")){
 		
-			 GansgterWeapon = w.Pistol;
+			 GansgterWeapon = WeaponType.Pistol;
 		}
 		else if(type.Equals("Rifle")){
 		
-			 GansgterWeapon = w.Rifle;
+			 GansgterWeapon = WeaponType.Rifle;
 		}
 		
 		
@@ -137,7 +137,7 @@ public class Gangster : MonoBehaviour {
 		Anim.Rebind();
 		
 		
-		if(GansgterWeapon == w.Normal){
+		if(GansgterWeapon == WeaponType.Normal){
 			
 			
 			// Weapon index 10 is passed straight to the Animator "ShootType" float and
@@ -148,7 +148,7 @@ public class Gangster : MonoBehaviour {
 			
 			CombatMode =  false;
 		}
-		else if(GansgterWeapon == w.Bat)
+		else if(GansgterWeapon == WeaponType.Bat)
 		{
 			
 			SwitchMyWeapon(0);
@@ -156,14 +156,14 @@ public class Gangster : MonoBehaviour {
 			CombatMode =  true;
 			
 		}
-		else if(GansgterWeapon == w.Pistol)
+		else if(GansgterWeapon == WeaponType.Pistol)
 		{
 			
 			SwitchMyWeapon(1);
 			
 			CombatMode =  true;
 		}
-		else if(GansgterWeapon == w.Rifle)
+		else if(GansgterWeapon == WeaponType.Rifle)
 		{
 			
 			SwitchMyWeapon(2);
@@ -192,14 +192,14 @@ public class Gangster : MonoBehaviour {
 	// Pick a random uniform
 	void changeUniform(){
 		 
-		 // Only slot 0 of the shared material array is replaced; Fi is picked but not applied.
-		 int  UI = Random.Range(0,Uniforms.Length);
-		 int  Fi = Random.Range(0,Faces.Length);
+		 // Only slot 0 of the shared material array is replaced; faceIndex is picked but not applied.
+		 int  uniformIndex = Random.Range(0,Uniforms.Length);
+		 int  faceIndex = Random.Range(0,Faces.Length);
 		 
 		 // sharedMaterials returns a copy of the array, so it must be assigned back for the change
 		 // to show.
 		 Material[] mats = Skin.sharedMaterials;
-         mats[0] = Uniforms[UI];
+         mats[0] = Uniforms[uniformIndex];
 		
 		
 		// set all mats
@@ -328,7 +328,7 @@ public class Gangster : MonoBehaviour {
 				// second to reach full speed.
 				meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*2);
 				NextDistance = Vector3.Distance(transform.position,CurrTargetObj.transform.position	);
-				if(GansgterWeapon == w.Bat){
+				if(GansgterWeapon == WeaponType.Bat){
 					
 				
 				
@@ -585,7 +585,7 @@ public class Gangster : MonoBehaviour {
 		// Bat collisions
 	public void hitMe(){
 		
-		if(GansgterWeapon == w.Bat){
+		if(GansgterWeapon == WeaponType.Bat){
 		StopCoroutine("move");
 			isNearTo = true;
 			canShoot = true;
@@ -600,7 +600,7 @@ public class Gangster : MonoBehaviour {
 	
 	public void hitBat(){
 	 
-		 if(GansgterWeapon == w.Bat){
+		 if(GansgterWeapon == WeaponType.Bat){
 			 if(!canShoot && !OnHit){
 				 canShoot = true;
 			 }
@@ -675,7 +675,7 @@ public class Gangster : MonoBehaviour {
 			
 						// Only while activateShoot holds does the gangster fire for shootTime
 						// seconds before moving on; otherwise it repositions after 0.1 seconds.
-						if(GansgterWeapon != w.Normal && activateShoot && CurrTargetObj != null){
+						if(GansgterWeapon != WeaponType.Normal && activateShoot && CurrTargetObj != null){
 							canShoot = true;
 							
 							
@@ -777,7 +777,7 @@ public class Gangster : MonoBehaviour {
 			
 						
 			
-						if(GansgterWeapon != w.Normal && activateShoot && CurrTargetObj != null){
+						if(GansgterWeapon != WeaponType.Normal && activateShoot && CurrTargetObj != null){
 							canShoot = true;
 							
 							
@@ -853,7 +853,7 @@ public class Gangster : MonoBehaviour {
 				
 				
 				// Bat gangsters step away briefly after being hit.
-				if(GansgterWeapon == w.Bat){
+				if(GansgterWeapon == WeaponType.Bat){
 				StopCoroutine("avoidFight");
 				StartCoroutine("avoidFight");
 				}
@@ -909,7 +909,7 @@ public class Gangster : MonoBehaviour {
 					if(currTarget.x != Mathf.Infinity){
 						 
 						
-							if(GansgterWeapon == w.Bat && CurrTargetObj != null){
+							if(GansgterWeapon == WeaponType.Bat && CurrTargetObj != null){
 								canShoot = false;
 							
 								Agent.SetDestination(currTarget);
