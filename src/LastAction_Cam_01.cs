@@ -18,7 +18,7 @@ public class LastAction_Cam_01 : MonoBehaviour {
 	/// <summary>
 	/// Turns the UI camera and its listener back on.
 	/// </summary>
-	void EnaabelMainSystem(){
+	void EnableMainSystem(){
 		MainCameraUI.enabled = true;
 
 		MainCameraUI.gameObject.GetComponent<AudioListener> ().enabled = true;
@@ -75,7 +75,7 @@ public class LastAction_Cam_01 : MonoBehaviour {
 		Invoke ("EndMe", 3);
 	}
 	void EndMe(){
-		EnaabelMainSystem ();
+		EnableMainSystem ();
 		_parentObj.SetActive (false);
 		_ControllRoom.SetActive (true);
 		for (int i = 0; i < ActiveObj.Length; i++) {

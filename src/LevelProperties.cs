@@ -60,7 +60,7 @@ public class LevelProperties : MonoBehaviour
 	public void spawnFightersNow()
 	{
 		StopAllCoroutines();
-		StartCoroutine(Spwan());
+		StartCoroutine(Spawn());
 	}
 
 	public void setActiveEndPoint(bool b)
@@ -151,7 +151,7 @@ public class LevelProperties : MonoBehaviour
 			// place.
 			if(totalFighters > 0)
 			{
-				StartCoroutine (Spwan ());
+				StartCoroutine (Spawn ());
 			}
 		}
 		foreach(GameObject gobj in Actives)
@@ -173,7 +173,7 @@ public class LevelProperties : MonoBehaviour
 	/// Spawns one fighter per frame pass, group by group, until the configured total is reached,
 	/// drawing each group's Count down to zero as it goes.
 	/// </summary>
-	IEnumerator Spwan()
+	IEnumerator Spawn()
 	{
 		path = new NavMeshPath ();
 		int count_outer = 0;
@@ -257,7 +257,7 @@ public class LevelProperties : MonoBehaviour
 				count_outer++;
 			}
 		}
-		StopCoroutine(Spwan());
+		StopCoroutine(Spawn());
 	}
 
 	#region EnumData

@@ -12,7 +12,7 @@ public class PlayerCtrl : MonoBehaviour
 	public Image healthBar;
 	private EnemyLocator HealthBar;
 
-	bool takeShhot;
+	bool takeShot;
 
 	bool canReload;
 	public GunCS gun;

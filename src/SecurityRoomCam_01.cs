@@ -36,7 +36,7 @@ public class SecurityRoomCam_01 : MonoBehaviour {
     public Animator AngryAgentAnim;
     public GameObject EnmyAtack;
     public GameObject NextStep;
-    private void DisabelMainSystem()
+    private void DisableMainSystem()
     {
         MainCameraUI.enabled = false;
         // The camera's AudioListener is disabled too, not just the camera, so the main system's
@@ -54,7 +54,7 @@ public class SecurityRoomCam_01 : MonoBehaviour {
             DeactiveObj[i].SetActive(false);
         }
 
-        DisabelMainSystem();
+        DisableMainSystem();
         // Starts fully black so Update fades the scene in, since canFade is false.
         fader.alpha = 1f;
         canFade = false;
@@ -93,11 +93,11 @@ public class SecurityRoomCam_01 : MonoBehaviour {
         GetComponent<AudioSource>().loop = false;
         canChairMove = true;
   
-        EnmeyAttackShow();
+        EnemyAttackShow();
        
         AngryAgentAnim.SetTrigger("LookAround");
     }
-    void EnmeyAttackShow()
+    void EnemyAttackShow()
     {
         LED_3.SetActive(true);
         EnmyAtack.SetActive(true);

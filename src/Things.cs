@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Things : MonoBehaviour {
 
-	GamePlayController uiManager;
+	GamePlayController GPController;
 	CollectionsDropOuts CollectManager;
 	LevelProperties LevelManager;
 	public enum DropOuts{None,Cash,Key,Code,Laptop,File};
@@ -13,7 +13,7 @@ public class Things : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		uiManager=	FindObjectOfType<GamePlayController> ();
+		GPController=	FindObjectOfType<GamePlayController> ();
 		CollectManager = FindObjectOfType<CollectionsDropOuts> ();
 		LevelManager= FindObjectOfType<LevelProperties> ();
 	}
@@ -28,7 +28,7 @@ void OnTriggerEnter(Collider coll){
 				// Cash is a random 50 to 100, since the upper bound of Random.Range for ints is
 				// exclusive.
 				SpecificCarCash=Random.Range (50, 101);
-				uiManager.addCash (SpecificCarCash);
+				GPController.addCash (SpecificCarCash);
 			} else if (DropThing == DropOuts.Key) {
 				// The enum name, such as "Key", is the key passed to the drop toggler.
 				gname = DropThing.ToString ();
