@@ -305,9 +305,9 @@ public enum typeOfSharing
 		{
 			_value = valueOfReward;
 			_reward = typeOfReward;
-			var options2 = new ShowOptions();
-			options2.resultCallback = HandleShowResult;
-			Advertisement.Show(UnityAds_zoneID, options2);
+			var options = new ShowOptions();
+			options.resultCallback = HandleShowResult;
+			Advertisement.Show(UnityAds_zoneID, options);
 		}
 	}
 	public void ShowUnityAds_RewardedVideo()
@@ -316,10 +316,10 @@ public enum typeOfSharing
 		{
 			_value = 0;
 			_reward = null;
-			var options2 = new ShowOptions();
-			options2.resultCallback = HandleShowResult;
+			var options = new ShowOptions();
+			options.resultCallback = HandleShowResult;
 
-			Advertisement.Show(UnityAds_zoneID, options2);
+			Advertisement.Show(UnityAds_zoneID, options);
 		}
 	}
 

@@ -76,15 +76,15 @@ public class PlayerInputCtrl : MonoBehaviour
 	public void UpdateWeapons(){
 		if (Inventory && Inventory.ListOfPlayerInventory.Count > 0) {
 			ChangeModeBtn.SetActive (true);
-			for (int A = 0; A < Inventory.ListOfPlayerInventory.Count; A++) {
+			for (int i = 0; i < Inventory.ListOfPlayerInventory.Count; i++) {
 
-				if (Inventory.ListOfPlayerInventory [A].getCatName () == "BaseBall Bat") {
+				if (Inventory.ListOfPlayerInventory [i].getCatName () == "BaseBall Bat") {
 					if(!ActiveWeapons.Contains(0))
 					ActiveWeapons.Add (0);
-				} else if (Inventory.ListOfPlayerInventory [A].getCatName () == "Handgun Pistol") {
+				} else if (Inventory.ListOfPlayerInventory [i].getCatName () == "Handgun Pistol") {
 					if(!ActiveWeapons.Contains(1))
 					ActiveWeapons.Add (1);
-				} else if (Inventory.ListOfPlayerInventory [A].getCatName () == "Assault Rifle") {
+				} else if (Inventory.ListOfPlayerInventory [i].getCatName () == "Assault Rifle") {
 					if( !ActiveWeapons.Contains(2))
 					ActiveWeapons.Add (2);
 				}
@@ -117,10 +117,10 @@ public class PlayerInputCtrl : MonoBehaviour
 				JoyStick.enableCamera =false;
 
 			// Enemies re-aim at the vehicle while the fighter is detached.
-			GameObject[] A = GameObject.FindGameObjectsWithTag ("Enemy");
-			for (int i = 0; i < A.Length; i++) {
-				if (A [i].GetComponent<Gangster> ()) {
-					A [i].GetComponent<Gangster> ().ChangeAimTarget ("Vehicle");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			for (int i = 0; i < enemies.Length; i++) {
+				if (enemies [i].GetComponent<Gangster> ()) {
+					enemies [i].GetComponent<Gangster> ().ChangeAimTarget ("Vehicle");
 
 				}
 			}
@@ -136,8 +136,8 @@ public class PlayerInputCtrl : MonoBehaviour
 
 				// Reuses an existing fighter rather than spawning a second one.
 				if (FindObjectOfType<PlayerCtrl> () == null) {
-					GameObject A = Instantiate (MyPlayerObj, SpawnPoint.getPosition (), SpawnPoint.getRotation ());
-					A.name = "Fighter Player";
+					GameObject fighter = Instantiate (MyPlayerObj, SpawnPoint.getPosition (), SpawnPoint.getRotation ());
+					fighter.name = "Fighter Player";
 				}
 
 			} else {
@@ -150,15 +150,15 @@ public class PlayerInputCtrl : MonoBehaviour
 				JoyStick.enableCamera =true;
 
 
-			GameObject[] B = GameObject.FindGameObjectsWithTag ("Enemy");
-			for (int i = 0; i < B.Length; i++) {
-				if (B [i].GetComponent<Gangster> ()) {
-					B [i].GetComponent<Gangster> ().ChangeAimTarget ("Player");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			for (int i = 0; i < enemies.Length; i++) {
+				if (enemies [i].GetComponent<Gangster> ()) {
+					enemies [i].GetComponent<Gangster> ().ChangeAimTarget ("Player");
 
 				}
 
-				if (B [i].GetComponentInParent<EnemyLocator> ()) {
-					B [i].GetComponentInParent<EnemyLocator> ().changeMainCamera (FighterCamera);
+				if (enemies [i].GetComponentInParent<EnemyLocator> ()) {
+					enemies [i].GetComponentInParent<EnemyLocator> ().changeMainCamera (FighterCamera);
 				}
 
 			}
@@ -178,8 +178,8 @@ public class PlayerInputCtrl : MonoBehaviour
 		PlayerState = State.Disconnected;
 			if (spawnPoint != null) {
 				if (FindObjectOfType<PlayerCtrl> () == null) {
-					GameObject A = Instantiate (MyPlayerObj, spawnPoint.position, spawnPoint.rotation);
-					A.name = "Fighter Player";
+					GameObject fighter = Instantiate (MyPlayerObj, spawnPoint.position, spawnPoint.rotation);
+					fighter.name = "Fighter Player";
 				}
 			} else {
 				ShowConsoleMessage ("red", "Spawn Point ARG not found");

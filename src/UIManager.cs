@@ -237,9 +237,9 @@ public class UIManager : MonoBehaviour {
             if (LEVEL_STATUS.text.Equals("Locked"))
             {
                 GC = FindObjectOfType<GameController>();
-                GameObject C = Instantiate(GC.popup);
-                C.GetComponent<PopUp>().setPopUp("Locked", "Can't go way!", "OK", "ok");
-                C.gameObject.transform.SetParent(GC.gameObject.transform, false);
+                GameObject popup = Instantiate(GC.popup);
+                popup.GetComponent<PopUp>().setPopUp("Locked", "Can't go way!", "OK", "ok");
+                popup.gameObject.transform.SetParent(GC.gameObject.transform, false);
                 return;
             }
 
@@ -247,18 +247,18 @@ public class UIManager : MonoBehaviour {
             if (PlayerPrefs.GetString(GunTypeNeed + "_CurrentGunName") == "NAN")
             {
                 GC = FindObjectOfType<GameController>();
-                GameObject C = Instantiate(GC.popup);
-                C.GetComponent<PopUp>().setPopUp("Empty Inventory", "Check your Gun Inventory", "GUN STORE", recommendedGun);
-                C.gameObject.transform.SetParent(GC.gameObject.transform, false);
+                GameObject popup = Instantiate(GC.popup);
+                popup.GetComponent<PopUp>().setPopUp("Empty Inventory", "Check your Gun Inventory", "GUN STORE", recommendedGun);
+                popup.gameObject.transform.SetParent(GC.gameObject.transform, false);
                 return;
             }
 
             if (CurrentSeries == "Daily" && GameConstants.getDailyMission() == "Done")
             {
                 GC = FindObjectOfType<GameController>();
-                GameObject C = Instantiate(GC.popup);
-                C.GetComponent<PopUp>().setPopUp("Daily Missions", "you will get a new daily mission after a while", "OK", "ok");
-                C.gameObject.transform.SetParent(GC.gameObject.transform, false);
+                GameObject popup = Instantiate(GC.popup);
+                popup.GetComponent<PopUp>().setPopUp("Daily Missions", "you will get a new daily mission after a while", "OK", "ok");
+                popup.gameObject.transform.SetParent(GC.gameObject.transform, false);
                 return;
             }
 		
@@ -292,9 +292,9 @@ public class UIManager : MonoBehaviour {
 
             FindObjectOfType<TutorialManager>().OpenTutorialStep(100);
 
-            GameObject C1 = Instantiate(LoadingObj);
-            C1.GetComponent<Loading>().levelName("Gameplay_Gymnasium");
-            C1.gameObject.transform.SetParent(GC.gameObject.transform, false);
+            GameObject loading = Instantiate(LoadingObj);
+            loading.GetComponent<Loading>().levelName("Gameplay_Gymnasium");
+            loading.gameObject.transform.SetParent(GC.gameObject.transform, false);
 
     }
 
