@@ -42,9 +42,7 @@ public class ActionCameraOnEnd : MonoBehaviour {
         }
 
         cameraObj = GameObject.FindGameObjectWithTag("MainCamera");
-        var cameraObjPosition = new Vector3(cameraObj.transform.position.x, cameraObj.transform.position.y,
-            cameraObj.transform.position.z);
-        ActionCamera.transform.position = cameraObjPosition;
+        ActionCamera.transform.position = cameraObj.transform.position;
         ActionCamera.SetActive(true);
 
         speedOfCameraMove = .5f;

@@ -16,7 +16,6 @@ public class BombForce : MonoBehaviour {
 
 		if (rb != null)
 		{
-			Vector3 pos = Vector3.back;
 			// The bomb moves along its own forward axis, and only once it has a Rigidbody.
 			transform.Translate(Vector3.forward * speed * Time.deltaTime);
 		}

@@ -135,7 +135,7 @@ public class CameraHandler : MonoBehaviour {
             RaycastHit wallHit;
             // On a hit, the camera sits at the hit point with the smoothed height, so the wall
             // stays behind the camera.
-            if (Physics.Linecast(new Vector3(cameraLookAt.position.x, cameraLookAt.position.y, cameraLookAt.position.z),
+            if (Physics.Linecast(cameraLookAt.position,
                 pos, out wallHit, 1 << LayerMask.NameToLayer("Sady"))) {
                 pos = new Vector3(wallHit.point.x, currentHeight, wallHit.point.z);
             }
@@ -167,7 +167,7 @@ public class CameraHandler : MonoBehaviour {
 
         if (enableWallDetection) {
             RaycastHit wallHit;
-            if (Physics.Linecast(new Vector3(cameraLookAt.position.x, cameraLookAt.position.y, cameraLookAt.position.z),
+            if (Physics.Linecast(cameraLookAt.position,
                 pos, out wallHit, wallLayer)) {
                 pos = new Vector3(wallHit.point.x, currentHeight, wallHit.point.z);
             }

@@ -95,11 +95,8 @@ public class DragHandeler : MonoBehaviour, IBeginDragHandler, IDragHandler
         rotationY = ClampAngle(rotationY, minimumY, maximumY);
         rotationXtemp = rotationX;
         rotationYtemp = rotationY;
-        Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-        Quaternion yQuaternion = Quaternion.AngleAxis(rotationY, Vector3.left);
-      
-        _rotationX = (xQuaternion);
-        _rotationY = (yQuaternion);
+        _rotationX = Quaternion.AngleAxis(rotationX, Vector3.up);
+        _rotationY = Quaternion.AngleAxis(rotationY, Vector3.left);
 
     }
 

@@ -133,7 +133,7 @@ public class GameDataReader:MonoBehaviour{
 
 				} else if (levelVar.Name.Equals ("objective")) {
 					
-					Objective = levelVar.InnerText.ToString ();
+					Objective = levelVar.InnerText;
 
 				} else if (levelVar.Name.Equals ("reward_gold")) {
 					
@@ -145,7 +145,7 @@ public class GameDataReader:MonoBehaviour{
 
 				} else if (levelVar.Name.Equals ("gun")) {
 					
-					Gun = levelVar.InnerText.ToString ();
+					Gun = levelVar.InnerText;
 
 				} else if (levelVar.Name.Equals ("xp")) {
 					
@@ -162,11 +162,11 @@ public class GameDataReader:MonoBehaviour{
 
 				} else if (levelVar.Name.Equals ("target")) {
 					
-					MainTarget = levelVar.InnerText.ToString ();
+					MainTarget = levelVar.InnerText;
 
 				} else if (levelVar.Name.Equals ("gun_type")) {
 
-					GunType = levelVar.InnerText.ToString ();
+					GunType = levelVar.InnerText;
 
 				}
 			}
@@ -224,7 +224,7 @@ public class GameDataReader:MonoBehaviour{
 
 				if (storeNode.Name.Equals ("name")) {
 
-					Name = storeNode.InnerText.ToString ();
+					Name = storeNode.InnerText;
 
 				} else if (storeNode.Name.Equals ("price_value")) {
 
@@ -232,7 +232,7 @@ public class GameDataReader:MonoBehaviour{
 
 				} else if (storeNode.Name.Equals ("price_type")) {
 
-					PriceType = storeNode.InnerText.ToString ();
+					PriceType = storeNode.InnerText;
 
 				} else if (storeNode.Name.Equals ("clip")) {
 

@@ -64,7 +64,6 @@ public class GamePlayInventory: MonoBehaviour {
 			}
 		}
 		
-		size = 0;
 		size = mySelectedInventoryItems.Count;
 		if(size>0){
 			DrawingTasks();

@@ -131,6 +131,6 @@ public class SecurityRoomCam_01 : MonoBehaviour {
     }
     void myObj()
     {
-        transform.transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }
