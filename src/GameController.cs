@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour
 
 	bool isCounter;
 
-	private int chrismasRandNum=0;
+	private int christmasRandNum=0;
 
 	void Start ()
 	{
@@ -210,9 +210,9 @@ public class GameController : MonoBehaviour
 	public void OpenChristmasOffer(){
 		// Range(0, 11) on ints gives 0 to 10. Values 5 to 10, six out of eleven, show the level
 		// pack; 0 to 4 show the weapon pack.
-		chrismasRandNum = UnityEngine.Random.Range(0,11);
+		christmasRandNum = UnityEngine.Random.Range(0,11);
 
-		if(chrismasRandNum>4 && (PlayerPrefs.GetString("SpecialOfferPacks") != "Done")){
+		if(christmasRandNum>4 && (PlayerPrefs.GetString("SpecialOfferPacks") != "Done")){
 			GameObject offer = Instantiate(ChristmasOffer);
 			offer.GetComponent<ChristmasOffers>().setSpecialOffer("Special Offer Pack","Now you can unlock all the levels at once", "Unlock_Levels");
 			offer.transform.SetParent(this.transform, false);

@@ -61,7 +61,7 @@ public class Gangster : MonoBehaviour {
 	public float NextDistance;
 	
 	//the speed
-	private float meleSpeed = 0;
+	private float meleeSpeed = 0;
 	
 	//Random Faces and Uniforms
 	public SkinnedMeshRenderer Skin;
@@ -324,9 +324,9 @@ public class Gangster : MonoBehaviour {
 			
 			if(Alerted){
 				
-				// meleSpeed eases toward 1 at 2 per second, so from 0 the run blend needs half a
+				// meleeSpeed eases toward 1 at 2 per second, so from 0 the run blend needs half a
 				// second to reach full speed.
-				meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*2);
+				meleeSpeed = Mathf.MoveTowards(meleeSpeed,1,Time.deltaTime*2);
 				NextDistance = Vector3.Distance(transform.position,CurrTargetObj.transform.position	);
 				if(GansgterWeapon == WeaponType.Bat){
 					
@@ -363,7 +363,7 @@ public class Gangster : MonoBehaviour {
 						
 					}
 						if(!canShoot){
-						StartRunning(meleSpeed);
+						StartRunning(meleeSpeed);
 						
 					MainBody.transform.rotation = Quaternion.Slerp(MainBody.transform.rotation,transform.parent.rotation,Time.deltaTime*20);
 						}else{
@@ -419,8 +419,8 @@ public class Gangster : MonoBehaviour {
 									Agent.speed  = runSpeed;
 									Agent.Resume();
 								}
-								meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*2);
-								StartRunning(meleSpeed);
+								meleeSpeed = Mathf.MoveTowards(meleeSpeed,1,Time.deltaTime*2);
+								StartRunning(meleeSpeed);
 								
 								
 								activateShoot = false;
@@ -472,9 +472,9 @@ public class Gangster : MonoBehaviour {
 								Agent.Resume();
 							}	
 								MainBody.transform.rotation = Quaternion.Slerp(MainBody.transform.rotation,transform.parent.rotation,Time.deltaTime*10);
-							meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*2);
+							meleeSpeed = Mathf.MoveTowards(meleeSpeed,1,Time.deltaTime*2);
 							BatCollider.enabled = false;
-							StartRunning(meleSpeed);
+							StartRunning(meleeSpeed);
 							
 							
 							activateShoot = false;
@@ -503,8 +503,8 @@ public class Gangster : MonoBehaviour {
 				if(	Agent.remainingDistance > 0.5f){
 					
 					
-					meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*10);
-					StartWalking(meleSpeed);
+					meleeSpeed = Mathf.MoveTowards(meleeSpeed,1,Time.deltaTime*10);
+					StartWalking(meleeSpeed);
 					
 					if(Agent.speed != walkSpeed){
 						Agent.acceleration = 5f;
@@ -517,8 +517,8 @@ public class Gangster : MonoBehaviour {
 				else{
 					
 					
-					meleSpeed = Mathf.MoveTowards(meleSpeed,0,Time.deltaTime*10);
-					StartIdle(meleSpeed);
+					meleeSpeed = Mathf.MoveTowards(meleeSpeed,0,Time.deltaTime*10);
+					StartIdle(meleeSpeed);
 					
 					
 					if(Agent.speed != 0){
@@ -543,8 +543,8 @@ public class Gangster : MonoBehaviour {
 			// The target is Null walk
 			if(Agent.remainingDistance > 1f){
 					
-					meleSpeed = Mathf.MoveTowards(meleSpeed,1,Time.deltaTime*10);
-					StartWalking(meleSpeed);
+					meleeSpeed = Mathf.MoveTowards(meleeSpeed,1,Time.deltaTime*10);
+					StartWalking(meleeSpeed);
 					
 					
 					
@@ -560,9 +560,9 @@ public class Gangster : MonoBehaviour {
 			}
 			else{
 				
-				meleSpeed = Mathf.MoveTowards(meleSpeed,0,Time.deltaTime*10);
+				meleeSpeed = Mathf.MoveTowards(meleeSpeed,0,Time.deltaTime*10);
 				
-				StartIdle(meleSpeed);
+				StartIdle(meleeSpeed);
 				
 				
 				if(Agent.speed != 0){

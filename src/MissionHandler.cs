@@ -37,7 +37,7 @@ public class MissionHandler : MonoBehaviour
 				MissionNo = 0;
 				LevelNo = PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason")+PlayerPrefs.GetString("GPSeries")+"_Level")-1;
 			}
-			ActivatMission(MissionNo,LevelNo);
+			ActivateMission(MissionNo,LevelNo);
 		}
 
 	}
@@ -51,7 +51,7 @@ public class MissionHandler : MonoBehaviour
 	/// <summary>
 	/// Turns on only the requested mission and level and turns every other mission and level off.
 	/// </summary>
-	void ActivatMission(int msn, int lvl)
+	void ActivateMission(int msn, int lvl)
 	{
 		for(int i=0;i<Missions.Length;i++)
 		{
