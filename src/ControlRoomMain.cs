@@ -78,8 +78,8 @@ public class ControlRoomMain : MonoBehaviour {
 			mats[0] = Screens[index].RandomMats[Random.Range(0,Screens[index].RandomMats.Length)];
 			Screens[index].MeshR.sharedMaterials = mats;
 
-			string myComand = Screens[index].Comands[Random.Range(0,Screens[index].Comands.Length)];
-			StartCoroutine(typingMessage(myComand, Screens[index].TextM));
+			string myCommand = Screens[index].Comands[Random.Range(0,Screens[index].Comands.Length)];
+			StartCoroutine(typingMessage(myCommand, Screens[index].TextM));
 
 
 			

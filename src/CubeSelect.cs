@@ -25,13 +25,13 @@ public class CubeSelect : MonoBehaviour {
 	/// </summary>
 	void On_SimpleTap (Gesture gesture){
 		if (gesture.pickedObject!=null && gesture.pickedObject.name=="Cube"){
-			ResteColor();
+			ResetColor();
 			cube=gesture.pickedObject;
 			cube.GetComponent<Renderer>().material.color=Color.red;
 		}
 	}
 
-	void ResteColor(){
+	void ResetColor(){
 		if (cube!=null){
 			cube.GetComponent<Renderer>().material.color=new Color(0.23529412f,0.56078434f,0.7882353f);
 		}

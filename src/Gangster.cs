@@ -1019,26 +1019,26 @@ public class Gangster : MonoBehaviour {
 		/// Maps a drop name to a DropOuts slot; the order here, not the names, must match the array
 		/// as set up in the inspector.
 		/// </summary>
-		public void setDropOut(string dropings){
+		public void setDropOut(string dropName){
 		
-				if(dropings.Equals("Cash")){
+				if(dropName.Equals("Cash")){
 				
 					dropIndex = 0;
 					
 				}
-				else if(dropings.Equals("Key")){
+				else if(dropName.Equals("Key")){
 					
 					dropIndex = 1;
 				}
-				else if(dropings.Equals("Laptop")){
+				else if(dropName.Equals("Laptop")){
 					
 					dropIndex = 3;
 				}
-				else if(dropings.Equals("File")){
+				else if(dropName.Equals("File")){
 					
 					dropIndex = 4;
 				}
-				else if(dropings.Equals("Code")){
+				else if(dropName.Equals("Code")){
 					
 					dropIndex = 2;
 				}

@@ -44,9 +44,9 @@ public class IndicatorTarget : MonoBehaviour {
 	  
 float AngleBetweenVector2(Vector2 vec1, Vector2 vec2)
 {
-Vector2 diference = vec2 - vec1;
+Vector2 difference = vec2 - vec1;
 float sign = (vec2.y < vec1.y)? -1.0f : 1.0f;
-return Vector2.Angle(Vector2.right, diference) * sign;
+return Vector2.Angle(Vector2.right, difference) * sign;
 }
 	
 
